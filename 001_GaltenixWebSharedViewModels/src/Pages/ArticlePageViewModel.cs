@@ -1,0 +1,6 @@
+namespace Galtenix.Web.Shared.ViewModels.Pages
+{
+    public class ArticlePageViewModel : ContentPageBaseViewModel
+    {
+    }
+}

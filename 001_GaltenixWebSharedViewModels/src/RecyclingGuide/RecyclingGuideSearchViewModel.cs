@@ -1,0 +1,6 @@
+namespace Galtenix.Web.Shared.ViewModels.RecyclingGuide
+{
+    public class RecyclingGuideSearchViewModel
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Microsoft.AspNetCore.Components;
+
+namespace Galtenix.Web.Client.Components.Blocks
+{
+    public partial class ErrorBlock : ErrorBlockBase
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Galtenix.Web.Client.Components.Blocks
+{
+    public partial class ExpandableBlock : ExpandableBlockBase
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using Microsoft.AspNetCore.Components;
+
+namespace Galtenix.Web.Client.Components.Blocks
+{
+    public partial class IframeBlock : IframeBlockBase
+    {
+
+    }
+}

@@ -1,0 +1,7 @@
+using Microsoft.AspNetCore.Components;
+
+namespace Galtenix.Web.Client.Pages;
+public partial class NewsPage : NewsPageBase
+{
+
+}

@@ -1,0 +1,21 @@
+using Microsoft.AspNetCore.Components;
+using Galtenix.Web.Client.Components;
+using Galtenix.Web.Client.Components.Blocks;
+using Galtenix.Web.Client.Components.Content;
+using Galtenix.Web.Client.Components.Shared;
+using Galtenix.Web.Client.Components.Widgets;
+using Galtenix.Web.Client.Extensions;
+using Galtenix.Web.Client.Pages.Abstract;
+using Galtenix.Web.Client.Services;
+using Galtenix.Web.Shared.ViewModels.Pages;
+
+namespace Galtenix.Web.Client.Pages;
+
+
+public partial class RecyclingStationPage : RecyclingStationPageBase
+{
+	public RecyclingStationPage()
+	{
+	}
+
+}
