@@ -13,7 +13,7 @@ namespace Galtenix.Web.Shared.ViewModels.Blocks
 
     public class ErrorModel
     {
-        public ErrorModel(string description, Exception thrownException, string details)
+        public ErrorModel(string description, Exception thrownException = null, string details = null)
         {
             Description = description;
             ThrownException = thrownException;

@@ -2,7 +2,7 @@ using Galtenix.Web.Shared.ViewModels.Properties;
 
 namespace Galtenix.Web.Shared.ViewModels.Widgets
 {
-    public class BlogPostItem
+    public partial class BlogPostItem
     {
         public string? BlogPostUrl { get; set; }
         public string? BlogPostHeader { get; set; }

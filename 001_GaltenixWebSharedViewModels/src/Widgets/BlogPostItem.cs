@@ -2,7 +2,7 @@ using System;
 
 namespace Galtenix.Web.Shared.ViewModels.Widgets;
 
-public class BlogPostItem
+public partial class BlogPostItem
 {
     public DateTimeOffset Date { get; set; }
     public string Title { get; set; }

@@ -6,7 +6,7 @@ namespace Galtenix.Web.Client.Extensions
 {
     public static class ApiExtensions
     {
-        public static string GetNavigationRoute(string currentPath)
+        public static string GetNavigationRoute(this string currentPath)
         {
             // currentPath is inserted without URL encoding.
             return $"api/navigation/?currentPath={currentPath}";

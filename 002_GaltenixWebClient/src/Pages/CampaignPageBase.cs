@@ -5,7 +5,6 @@ using Galtenix.Web.Client.Extensions;
 using Galtenix.Web.Shared;
 using Galtenix.Web.Shared.ViewModels;
 using Galtenix.Web.Shared.ViewModels.Blocks;
-using Galtenix.Web.Shared.ViewModels.Widgets.Campaign;
 
 namespace Galtenix.Web.Client.Pages;
 

@@ -1,5 +1,4 @@
 using Microsoft.AspNetCore.Components;
-using Galtenix.Web.Shared.Models;
 using Galtenix.Web.Shared.ViewModels.Blocks;
 using Galtenix.Web.Shared.ViewModels.Pages;
 

@@ -1,7 +1,6 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;
-using Galtenix.Web.Client.Backstage.Shared;
 using Galtenix.Web.Shared.ViewModels.Pages;
 
 namespace Galtenix.Web.Client.Pages;

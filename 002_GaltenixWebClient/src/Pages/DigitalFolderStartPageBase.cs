@@ -1,6 +1,5 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
-using Galtenix.Web.Client.Backstage.Shared;
 using Galtenix.Web.Shared.ViewModels.Pages;
 
 namespace Galtenix.Web.Client.Pages;

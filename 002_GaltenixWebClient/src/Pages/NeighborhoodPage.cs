@@ -317,7 +317,7 @@ public class NeighborhoodPage : NeighborhoodPageBase
 
                 __builder.OpenComponent<global::Galtenix.Web.Client.Components.Shared.Image>(88);
 
-                __builder.AddAttribute(89, nameof(global::Galtenix.Web.Client.Components.Shared.Image.img), ViewModel.MainImage);
+                __builder.AddAttribute(89, nameof(global::Galtenix.Web.Client.Components.Shared.Image.Img), ViewModel.MainImage);
 
                 // Width and height are passed as strings to the Image component.
                 __builder.AddAttribute(90, "Width", "690");

@@ -1,5 +1,4 @@
 using Microsoft.AspNetCore.Components;
-using Galtenix.Web.Client.Backstage.Shared;
 using Galtenix.Web.Shared;
 using Galtenix.Web.Shared.ViewModels.Pages;
 

@@ -4,8 +4,6 @@ using System.Web;
 using Galtenix.Web.Shared;
 using Galtenix.Web.Shared.ViewModels.Pages;
 using Galtenix.Web.Client.Extensions;
-using Galtenix.Web.Client.Pages.Shared;
-using Galtenix.Web.Client.Services.Content;
 
 namespace Galtenix.Web.Client.Pages;
 

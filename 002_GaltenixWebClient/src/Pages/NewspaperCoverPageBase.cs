@@ -2,9 +2,6 @@ using Microsoft.AspNetCore.Components;
 using Galtenix.Web.Shared;
 using Galtenix.Web.Shared.ViewModels.Pages;
 using Galtenix.Web.Client.Extensions;
-using Galtenix.Web.Client.Backstage.Shared;
-using Galtenix.Web.Client.Pages.Shared;
-using Galtenix.Web.Client.Services.Content;
 using Microsoft.JSInterop;
 
 namespace Galtenix.Web.Client.Pages;

@@ -5,9 +5,6 @@ using System.Net.Http.Json;
 using System.Text.Json;
 using Galtenix.Web.Client.Components.Newspaper;
 using Galtenix.Web.Client.Components.Shared;
-using Galtenix.Web.Client.Features.Shared;
-using Galtenix.Web.Client.Infrastructure.Attributes;
-using Galtenix.Web.Client.Infrastructure.Models;
 using Galtenix.Web.Shared.ViewModels.Newspaper;
 
 namespace Galtenix.Web.Client.Pages

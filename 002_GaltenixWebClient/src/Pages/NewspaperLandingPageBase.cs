@@ -2,7 +2,6 @@ using Microsoft.AspNetCore.Components;
 using Galtenix.Web.Shared;
 using Galtenix.Web.Shared.ViewModels.Pages;
 using Galtenix.Web.Client.Extensions;
-using Galtenix.Web.Client.Backstage.Shared;
 
 namespace Galtenix.Web.Client.Pages;
 

@@ -152,7 +152,7 @@ public class OverviewPage : OverviewPageBase
                     __builder.AddAttribute(52, "ViewModel", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Galtenix.Web.Shared.ViewModels.Blocks.JumbotronBlockViewModel>(this.ViewModel.JumbotronBlock));
                     // Landing pages render the block as Startpage and every other page as
                     // InnerPages.
-                    __builder.AddAttribute(53, "PageType", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Galtenix.Web.Client.Components.Blocks.JumbotronBlockBase.DesignType>((ViewModel._landingPage ? Components.Blocks.JumbotronBlockBase.DesignType.Startpage : Components.Blocks.JumbotronBlockBase.DesignType.InnerPages)));
+                    __builder.AddAttribute(53, "PageType", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Galtenix.Web.Client.Components.Blocks.JumbotronBlockBase.DesignType>((ViewModel._landingPage ? Components.Blocks.JumbotronBlockBase.DesignType.StartPage : Components.Blocks.JumbotronBlockBase.DesignType.InnerPages)));
                     __builder.CloseComponent();
                     __builder.CloseElement();
                     __builder.AddMarkupContent(54, "\n                                ");

@@ -3,7 +3,6 @@ using Galtenix.Web.Shared;
 using Galtenix.Web.Shared.ViewModels;
 using Galtenix.Web.Shared.ViewModels.Pages;
 using Galtenix.Web.Client.Extensions;
-using Galtenix.Web.Client.Backstage.Shared;
 using Galtenix.Web.Shared.ViewModels.Blocks;
 
 namespace Galtenix.Web.Client.Pages;

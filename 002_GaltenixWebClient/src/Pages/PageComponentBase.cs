@@ -2,7 +2,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;
 using Galtenix.Web.Client.Extensions;
 using Galtenix.Web.Client.Services;
-using Galtenix.Web.Client.Services.Content;
 using Galtenix.Web.Shared.ViewModels;
 using Galtenix.Web.Shared.ViewModels.Pages;
 

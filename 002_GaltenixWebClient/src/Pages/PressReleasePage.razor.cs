@@ -5,7 +5,6 @@ using Galtenix.Web.Client.Components.Content;
 using Galtenix.Web.Client.Components.Shared;
 using Galtenix.Web.Client.Components.Widgets;
 using Galtenix.Web.Shared.ViewModels.Pages;
-using Galtenix.Web.Shared.ViewModels.PressRelease;
 
 namespace Galtenix.Web.Client.Pages
 {

@@ -1,7 +1,6 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Routing;
 using Microsoft.JSInterop;
-using Galtenix.Web.Client.Components.RecyclingGuide.Layouts;
 using Galtenix.Web.Client.Services;
 using Galtenix.Web.Shared.ViewModels.Blocks;
 using Galtenix.Web.Shared.ViewModels.Pages;

@@ -5,7 +5,6 @@ using Galtenix.Web.Client.Components.Content;
 using Galtenix.Web.Client.Components.Shared;
 using Galtenix.Web.Client.Components.Widgets;
 using Galtenix.Web.Client.Extensions;
-using Galtenix.Web.Client.Pages.Abstract;
 using Galtenix.Web.Client.Services;
 using Galtenix.Web.Shared.ViewModels.Pages;
 

@@ -3,11 +3,9 @@ using Microsoft.AspNetCore.Components.Web;
 using Galtenix.Web.Client.Components;
 using Galtenix.Web.Client.Components.Blocks;
 using Galtenix.Web.Client.Components.Content;
-using Galtenix.Web.Client.Components.Forms;
 using Galtenix.Web.Client.Components.Shared;
 using Galtenix.Web.Client.Components.Widgets;
 using Galtenix.Web.Client.Extensions;
-using Galtenix.Web.Client.Pages.Abstract;
 using Galtenix.Web.Client.Services;
 
 namespace Galtenix.Web.Client.Pages;

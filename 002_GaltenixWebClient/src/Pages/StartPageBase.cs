@@ -2,7 +2,6 @@ using Microsoft.AspNetCore.Components;
 using System;
 using Galtenix.Web.Client.Extensions;
 using Galtenix.Web.Client.Services;
-using Galtenix.Web.Shared.Services;
 using Galtenix.Web.Shared.ViewModels.Pages;
 
 namespace Galtenix.Web.Client.Pages

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using Galtenix.Web.Client.Services;
 using Galtenix.Web.Shared.Json;
 using Galtenix.Web.Shared.ViewModels.Vitec;
-using Galtenix.Web.Shared.ViewModels.Vitec.Vacant;
 
 namespace Galtenix.Web.Client.Services
 {

@@ -57,14 +57,14 @@ namespace Galtenix.Web.Client.Services
         {
             return mode switch
             {
-                JsonOptionsMode.Page => _pageOptions,
+                JsonOptionsMode.Page or JsonOptionsMode.Wasm or JsonOptionsMode.Server => _pageOptions,
                 JsonOptionsMode.MinimalPage => _minimalPageOptions,
                 JsonOptionsMode.Default => _options,
                 _ => null
             };
         }
 
-        public async Task<ApiResult<T>> GetAsync<T>(string route, bool allowOffline, JsonOptionsMode mode = JsonOptionsMode.None, bool offlineLast = false) where T : class
+        public async Task<ApiResult<T>> GetAsync<T>(string route, bool allowOffline = false, JsonOptionsMode mode = JsonOptionsMode.None, bool offlineLast = false) where T : class
         {
             var options = GetOptions(mode);
 

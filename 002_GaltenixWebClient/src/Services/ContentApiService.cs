@@ -1,7 +1,5 @@
 using Microsoft.Extensions.Logging;
 using Galtenix.Web.Client.Extensions;
-using Galtenix.Web.Client.Services.RepositoryServices;
-using Galtenix.Web.Client.Services.RepositoryServices.Base;
 using Galtenix.Web.Shared;
 using Galtenix.Web.Shared.ViewModels;
 using Galtenix.Web.Shared.ViewModels.Pages;

@@ -2,8 +2,6 @@ using Blazored.LocalStorage;
 using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;
 using Galtenix.Web.Client.Extensions;
-using Galtenix.Web.Client.Services.RepositoryServices;
-using Galtenix.Web.Client.Services.RepositoryServices.Base;
 using Galtenix.Web.Shared.ViewModels;
 
 namespace Galtenix.Web.Client.Services

@@ -9,7 +9,7 @@ public interface IApiRequestService<S>
     /// allowOffline permits an offline copy, and offlineLast appears to choose whether it is tried
     /// after the network.
     /// </summary>
-    Task<ApiResult<T>> GetAsync<T>(string route, bool allowOffline, JsonOptionsMode options = JsonOptionsMode.None, bool offlineLast = false) where T : class;
+    Task<ApiResult<T>> GetAsync<T>(string route, bool allowOffline = false, JsonOptionsMode options = JsonOptionsMode.None, bool offlineLast = false) where T : class;
 
     /// <summary>
     /// The only synchronous fetch here.

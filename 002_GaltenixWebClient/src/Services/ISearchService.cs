@@ -4,7 +4,7 @@ namespace Galtenix.Web.Client.Services
 {
     public interface ISearchService
     {
-        Task Search(string query, int skip);
+        Task Search(string query, int skip = 0);
         Task PageChanged(int page);
         /// <summary>
         /// The bool overload decides whether to search.

@@ -12,5 +12,13 @@ public enum JsonOptionsMode
     None,
     Default,
     Page,
-    MinimalPage
+    MinimalPage,
+    /// <summary>
+    /// A page read in the browser.
+    /// </summary>
+    Wasm,
+    /// <summary>
+    /// A page read while prerendering on the server.
+    /// </summary>
+    Server
 }

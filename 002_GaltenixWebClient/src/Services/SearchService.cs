@@ -46,7 +46,7 @@ namespace Galtenix.Web.Client.Services
         /// <summary>
         /// An empty or null query does nothing, and it does not raise the loading flag either.
         /// </summary>
-        public async Task Search(string query, int skip)
+        public async Task Search(string query, int skip = 0)
         {
             if (!string.IsNullOrEmpty(query))
             {

@@ -9,11 +9,11 @@ namespace Galtenix.Web.Client.Store
 {
     public record NewsPressState
     {
-        public IEnumerable<NewsPressItem> ListItems { get; init; }
+        public IEnumerable<NewsPressItem> ListItems { get; set; }
         public int Skip { get; init; }
         public int Take { get; init; }
-        public int Total { get; init; }
-        public bool Loading { get; init; }
+        public int Total { get; set; }
+        public bool Loading { get; set; }
         public IEnumerable<CategoryModel> Categories { get; init; }
         public IList<string> SelectedCategories { get; set; }
         public string SelectedType { get; set; }

@@ -5,7 +5,6 @@
  */
 #nullable enable
 using System.Collections.Generic;
-using Galtenix.Web.Shared.BusinessModels.Memory;
 using Galtenix.Web.Shared.ViewModels;
 using Galtenix.Web.Shared.ViewModels.Pages;
 using Galtenix.Web.Shared.ViewModels.Properties;

@@ -179,7 +179,7 @@ namespace Galtenix.Web.Client.Components.Blocks
                         __builder.AddAttribute(73, "class", "text-sm arealink");
                         __builder.OpenComponent<global::Microsoft.AspNetCore.Components.Routing.NavLink>(74);
                         __builder.AddAttribute(75, "href", GetAreaLink(apt.Area));
-                        __builder.AddAttribute<global::Microsoft.AspNetCore.Components.RenderFragment>(76, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) =>
+                        __builder.AddAttribute(76, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) =>
             {
                 __builder2.AddContent(77, apt.Area);
             }
@@ -191,7 +191,7 @@ namespace Galtenix.Web.Client.Components.Blocks
                         __builder.OpenComponent<global::Microsoft.AspNetCore.Components.Routing.NavLink>(80);
                         __builder.AddAttribute(81, "href", apt.Url);
                         __builder.AddAttribute(82, "target", "_blank");
-                        __builder.AddAttribute<global::Microsoft.AspNetCore.Components.RenderFragment>(83, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) =>
+                        __builder.AddAttribute(83, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) =>
             {
                 __builder2.AddContent(84, apt.Address);
             }
@@ -278,7 +278,7 @@ namespace Galtenix.Web.Client.Components.Blocks
                         __builder.OpenComponent<global::Microsoft.AspNetCore.Components.Routing.NavLink>(130);
                         __builder.AddAttribute(131, "href", apt.Url);
                         __builder.AddAttribute(132, "target", "_blank");
-                        __builder.AddAttribute<global::Microsoft.AspNetCore.Components.RenderFragment>(133, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) =>
+                        __builder.AddAttribute(133, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) =>
             {
                 __builder2.OpenElement(134, "div");
                 __builder2.AddAttribute(135, "class", "d-flex align-items-start justify-content-between");

@@ -1,10 +1,7 @@
 using Microsoft.AspNetCore.Components;
 using Galtenix.Web.Client.Services;
-using Galtenix.Web.Client.Services.Post.Queries;
-using Galtenix.Web.Client.Services.Queries;
 using Galtenix.Web.Shared.Enums;
 using Galtenix.Web.Shared.ViewModels.Blocks;
-using Galtenix.Web.Shared.ViewModels.Post;
 
 namespace Galtenix.Web.Client.Components.Blocks;
 

@@ -1,6 +1,5 @@
 using Microsoft.AspNetCore.Components;
 using Galtenix.Web.Client.Services;
-using Galtenix.Web.Client.Store.Containers;
 using Galtenix.Web.Shared.ViewModels.Blocks;
 
 namespace Galtenix.Web.Client.Components.Blocks;

@@ -1,6 +1,4 @@
 using Microsoft.AspNetCore.Components;
-using Galtenix.Web.Client.Components.CheckboxBlocks;
-using Galtenix.Web.Client.Components.CheckboxBlocks.Questions;
 using Galtenix.Web.Client.Services;
 using Galtenix.Web.Shared.ViewModels.Blocks;
 

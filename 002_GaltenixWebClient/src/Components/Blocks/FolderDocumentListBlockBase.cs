@@ -1,7 +1,5 @@
 using Microsoft.AspNetCore.Components;
 using Galtenix.Web.Client.Services;
-using Galtenix.Web.Shared.Models;
-using Galtenix.Web.Shared.Properties;
 using Galtenix.Web.Shared.ViewModels.Blocks;
 
 namespace Galtenix.Web.Client.Components.Blocks;

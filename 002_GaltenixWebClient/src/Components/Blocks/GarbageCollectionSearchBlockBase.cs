@@ -3,7 +3,6 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Galtenix.Web.Client.Components.Widgets;
 using Galtenix.Web.Client.Services;
 using Galtenix.Web.Shared.Enums;
-using Galtenix.Web.Shared.Models;
 using Galtenix.Web.Shared.ViewModels.Api;
 using Galtenix.Web.Shared.ViewModels.Blocks;
 using Galtenix.Web.Shared.ViewModels.Widgets;

@@ -2,7 +2,6 @@
  * Shows the first non-null image among landscape, portrait and big, each at a fixed size.
  */
 using Microsoft.AspNetCore.Components;
-using Galtenix.Web.Client.Utilities;
 using Galtenix.Web.Shared.ViewModels.Blocks;
 
 namespace Galtenix.Web.Client.Components.Blocks

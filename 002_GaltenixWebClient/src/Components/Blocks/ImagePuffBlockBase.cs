@@ -1,6 +1,5 @@
 using Microsoft.AspNetCore.Components;
 using Galtenix.Web.Client.Services;
-using Galtenix.Web.Client.Store.Pages;
 using Galtenix.Web.Shared.Enums;
 using Galtenix.Web.Shared.ViewModels.Blocks;
 

@@ -1,7 +1,5 @@
 using Microsoft.AspNetCore.Components;
 using Galtenix.Web.Client.Services;
-using Galtenix.Web.Client.Store.Blocks;
-using Galtenix.Web.Client.Store.Pages;
 using Galtenix.Web.Shared.Enums;
 using Galtenix.Web.Shared.ViewModels.Blocks;
 
@@ -12,7 +10,7 @@ public class JumbotronBlockBase : ComponentBase
     [Parameter] public JumbotronBlockViewModel ViewModel { get; set; } = null!;
     [Parameter] public bool NewDesign { get; set; } = false;
     [Parameter] public DesignType PageType { get; set; }
-    public enum DesignType { StartPage, LandingPage, OverviewPage, CollectionPage }
+    public enum DesignType { StartPage, LandingPage, OverviewPage, CollectionPage, InnerPages }
 
     /// <summary>
     /// Media precedence is mp4, embedded video, image, then YouTube; one of "highlight" or

@@ -11,9 +11,6 @@ using System.Linq;
 using System.Net.Http;
 using System.Net.Http.Json;
 using Galtenix.Web.Client.Components.Widgets;
-using Galtenix.Web.Client.Models.Generic;
-using Galtenix.Web.Client.Models.Repositories;
-using Galtenix.Web.Client.Models.Repositories.Interfaces;
 using Galtenix.Web.Shared.ViewModels;
 using Galtenix.Web.Shared.ViewModels.Blocks;
 

@@ -3,7 +3,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;
 using Galtenix.Web.Client.Services;
 using Galtenix.Web.Client.Store;
-using Galtenix.Web.Client.Store.Blocks;
 using Galtenix.Web.Shared.Enums;
 using Galtenix.Web.Shared.ViewModels.Api;
 using Galtenix.Web.Shared.ViewModels.Blocks;

@@ -3,9 +3,7 @@ using Microsoft.AspNetCore.Components.Web;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Galtenix.Web.Shared.RequestModels;
 using Galtenix.Web.Shared.ViewModels.Api;
-using Galtenix.Web.Shared.ViewModels.Components;
 using Galtenix.Web.Shared.ViewModels.Properties;
 
 namespace Galtenix.Web.Client.Components.Blocks

@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using Galtenix.Web.Shared.ViewModels.Api;
-using Galtenix.Web.Shared.ViewModels.Components;
 using Galtenix.Web.Shared.ViewModels.Properties;
 using Galtenix.Web.Shared.ViewModels.Widgets;
 

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Configuration;
 using Microsoft.JSInterop;
-using Galtenix.Web.Client.Services.Responses.Nyhetsrum;
 using Galtenix.Web.Shared.ViewModels.Blocks;
 
 namespace Galtenix.Web.Client.Components.Blocks;

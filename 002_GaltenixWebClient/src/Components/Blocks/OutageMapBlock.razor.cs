@@ -6,8 +6,6 @@ using Microsoft.JSInterop;
 using Galtenix.Web.Client.Components.Blocks;
 using Galtenix.Web.Client.Components.Shared;
 using Galtenix.Web.Client.Extensions;
-using Galtenix.Web.Client.Services.Responses;
-using Galtenix.Web.Client.Services.Stores;
 using Galtenix.Web.Shared.ViewModels.Api;
 using Galtenix.Web.Shared.ViewModels.Blocks;
 

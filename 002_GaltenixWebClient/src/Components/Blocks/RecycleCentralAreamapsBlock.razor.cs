@@ -4,9 +4,6 @@ using Microsoft.JSInterop;
 using Galtenix.Web.Client.Components.RecyclingGuide;
 using Galtenix.Web.Client.Components.Shared;
 using Galtenix.Web.Client.Extensions;
-using Galtenix.Web.Client.Services.Responses.Nyhetsrum;
-using Galtenix.Web.Client.Services.Responses.RecyclingGuide;
-using Galtenix.Web.Client.Services.Stores;
 using Galtenix.Web.Shared.RecyclingGuide.Models;
 using Galtenix.Web.Shared.ViewModels.Blocks;
 

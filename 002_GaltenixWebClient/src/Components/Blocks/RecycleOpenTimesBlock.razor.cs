@@ -1,13 +1,11 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-using Galtenix.Web.Client.Models;
-using Galtenix.Web.Client.Service;
 using Galtenix.Web.Shared.ViewModels;
 using Galtenix.Web.Shared.ViewModels.Blocks;
-using Widgets = Galtenix.Web.Client.Components.Widgets.RecycleOpenTimes;
 
 namespace Galtenix.Web.Client.Components.Blocks
 {
+    using Widgets = Galtenix.Web.Client.Components.Widgets.RecycleOpenTimes;
     /// <summary>
     /// Renders the opening-hours block in one of two layouts, chosen by ViewModel.ShowFullVersion.
     /// Both layouts read the three centres' times from OpenTimesState on every render.

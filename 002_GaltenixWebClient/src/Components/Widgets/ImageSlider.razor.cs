@@ -1,6 +1,5 @@
 using Microsoft.AspNetCore.Components;
 using Galtenix.Web.Client.Extensions;
-using Galtenix.Web.Shared.ViewModels.Blocks.Interface;
 using Microsoft.AspNetCore.Components.Rendering;
 
 namespace Galtenix.Web.Client.Components.Widgets;

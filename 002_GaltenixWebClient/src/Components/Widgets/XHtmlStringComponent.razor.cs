@@ -2,7 +2,6 @@ using Microsoft.AspNetCore.Components;
 using Galtenix.Web.Client.Extensions;
 using Galtenix.Web.Client.Store;
 using Galtenix.Web.Shared.ViewModels.Blocks;
-using Galtenix.Web.Shared.ViewModels.Blocks.Interface;
 using Galtenix.Web.Shared.ViewModels.Properties;
 using System.Text.RegularExpressions;
 using Microsoft.AspNetCore.Components.Rendering;

@@ -24,7 +24,6 @@ using Microsoft.JSInterop;
 using Galtenix.Web.Client.Helpers;
 using Galtenix.Web.Client.Services;
 using Galtenix.Web.Shared.Json.ContentArea;
-using Galtenix.Web.Shared.ModelBinders;
 using Galtenix.Web.Shared.ViewModels.Api;
 using Galtenix.Web.Shared.ViewModels.Blocks;
 using Galtenix.Web.Shared.ViewModels.Forms;

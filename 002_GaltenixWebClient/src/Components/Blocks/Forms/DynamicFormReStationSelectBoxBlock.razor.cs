@@ -9,7 +9,6 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Galtenix.Web.Client.Extensions;
 using Galtenix.Web.Client.Services;
 using Galtenix.Web.Shared;
-using Galtenix.Web.Shared.Extensions;
 using Galtenix.Web.Shared.ViewModels;
 using Galtenix.Web.Shared.ViewModels.Forms;
 using Blazored.LocalStorage;
@@ -150,7 +149,7 @@ namespace Galtenix.Web.Client.Components.Blocks.Forms
             {
                 // Options are built from the shared state after loading and sorted by address. The
                 // option value is the station id and the visible text is the address.
-                ViewModel.OptionCollection = RecyclingStationState.ViewModel.Stations.Select(station => new Shared.ViewModels.Properties.Option
+                ViewModel.OptionCollection = RecyclingStationState.ViewModel.Stations.Select(station => new Galtenix.Web.Shared.ViewModels.Properties.Option
                 {
                     Description = station.Address,
                     Value = station.Id

@@ -8,7 +8,6 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Galtenix.Web.Client.Extensions;
 using Galtenix.Web.Client.Services;
 using Galtenix.Web.Shared;
-using Galtenix.Web.Shared.Extensions;
 using Galtenix.Web.Shared.ViewModels;
 using Galtenix.Web.Shared.ViewModels.Forms;
 

@@ -5,7 +5,6 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using Galtenix.Web.Client.Extensions;
 using Galtenix.Web.Shared;
-using Galtenix.Web.Shared.Extensions;
 using Galtenix.Web.Shared.ViewModels.Forms;
 
 namespace Galtenix.Web.Client.Components.Blocks.Forms

@@ -1,7 +1,6 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.CompilerServices;
 using Galtenix.Web.Shared.ViewModels.Blocks;
-using Galtenix.Web.Shared.ViewModels.ListItem;
 using Galtenix.Web.Shared.ViewModels;
 using Microsoft.AspNetCore.Components.Rendering;
 using Galtenix.Web.Client.Services;

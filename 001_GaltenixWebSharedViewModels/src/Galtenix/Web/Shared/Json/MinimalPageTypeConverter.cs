@@ -107,15 +107,7 @@ namespace Galtenix.Web.Shared.Json
                     if (!string.IsNullOrEmpty(contentType) && TypeMap.TryGetValue(contentType, out var targetType))
                     {
                         // Deserialize the target type as usual; its converters should kick in
-                        var opt = new JsonSerializerOptions()
-                        {
-                            PropertyNamingPolicy = JsonNamingPolicy.CamelCase,
-                            Converters =
-                            {
-                                new MarkupStringConverter(),
-                                new SimpleXHtmlStringConverter()
-                            }
-                        };
+                        var opt = CreateOptions();
 
                         return JsonSerializer.Deserialize(ref copyReader, targetType, opt) as PageBaseViewModel;
                     }
@@ -131,6 +123,22 @@ namespace Galtenix.Web.Shared.Json
                 model.ErrorModel = new ErrorModel($"PageTypeConverter: Error reading {typeToConvert}", ex);
                 return model;
             }
+        }
+
+        /// <summary>
+        /// The options the page's own properties are read with.
+        /// </summary>
+        protected virtual JsonSerializerOptions CreateOptions()
+        {
+            return new JsonSerializerOptions()
+            {
+                PropertyNamingPolicy = JsonNamingPolicy.CamelCase,
+                Converters =
+                {
+                    new MarkupStringConverter(),
+                    new SimpleXHtmlStringConverter()
+                }
+            };
         }
 
         public override void Write(Utf8JsonWriter writer, PageBaseViewModel value, JsonSerializerOptions options)

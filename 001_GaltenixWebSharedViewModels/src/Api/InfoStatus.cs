@@ -1,0 +1,9 @@
+namespace Galtenix.Web.Shared.ViewModels.Api
+{
+    public enum InfoStatus
+    {
+        Complete,
+        Information,
+        Warning
+    }
+}

@@ -1,0 +1,14 @@
+namespace Galtenix.Web.Shared.ViewModels.Blocks
+{
+    public enum AxisChartType
+    {
+        Line,
+        Bar
+    }
+
+    public enum CompanyCode
+    {
+        None,
+        TwinStaden
+    }
+}

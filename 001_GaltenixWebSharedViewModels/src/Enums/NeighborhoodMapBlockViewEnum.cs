@@ -1,0 +1,9 @@
+namespace Galtenix.Web.Shared.Enums
+{
+    public enum NeighborhoodMapBlockViewEnum
+    {
+        Png,
+        Map,
+        List
+    }
+}

@@ -1,0 +1,10 @@
+namespace Galtenix.Web.Client
+{
+    /// <summary>
+    /// Told when the page at the current address does not exist.
+    /// </summary>
+    public interface IResponseStatusHandler
+    {
+        void HandleNotFound();
+    }
+}
