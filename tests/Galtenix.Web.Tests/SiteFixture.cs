@@ -1,0 +1,93 @@
+using System.Net;
+using System.Net.Sockets;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Mvc.Testing;
+using OpenQA.Selenium;
+using OpenQA.Selenium.Chrome;
+using OpenQA.Selenium.Support.UI;
+
+namespace Galtenix.Web.Tests;
+
+/// <summary>
+/// The stand-in host on a free port of 127.0.0.1, in Development so the client's files are served,
+/// and one headless Chromium driving the real client against it.
+/// </summary>
+public sealed class SiteFixture : IDisposable
+{
+    private readonly WebApplicationFactory<Program> _host;
+
+    public SiteFixture()
+    {
+        var port = FreePort();
+        BaseUrl = $"http://127.0.0.1:{port}";
+        _host = new WebApplicationFactory<Program>().WithWebHostBuilder(builder => builder.UseEnvironment("Development"));
+        _host.UseKestrel(options => options.Listen(IPAddress.Loopback, port));
+        _host.StartServer();
+
+        var service = ChromeDriverService.CreateDefaultService("/usr/bin/chromedriver");
+        service.HideCommandPromptWindow = true;
+        var options = new ChromeOptions { BinaryLocation = "/usr/bin/chromium" };
+        options.AddArguments("--headless=new", "--no-sandbox", "--disable-gpu", "--disable-quic", "--no-first-run",
+            "--disable-background-networking", "--disable-component-update", "--disable-sync", "--window-size=1400,1000",
+            "--user-data-dir=" + Directory.CreateTempSubdirectory("galtenix-chromium").FullName);
+        options.SetLoggingPreference(LogType.Browser, LogLevel.All);
+        Driver = new ChromeDriver(service, options, TimeSpan.FromSeconds(120));
+    }
+
+    public string BaseUrl { get; }
+
+    public ChromeDriver Driver { get; }
+
+    public IServiceProvider Services => _host.Services;
+
+    /// <summary>
+    /// Opens the path and waits until the client has rendered the element the selector finds.
+    /// </summary>
+    public IWebElement Open(string path, By until)
+    {
+        Driver.Navigate().GoToUrl(BaseUrl + path);
+        return WaitFor(until);
+    }
+
+    public IWebElement WaitFor(By by, int seconds = 60)
+    {
+        return new WebDriverWait(Driver, TimeSpan.FromSeconds(seconds)).Until(d => d.FindElements(by).FirstOrDefault(e => e.Displayed) ?? d.FindElements(by).FirstOrDefault());
+    }
+
+    public void WaitUntil(Func<IWebDriver, bool> condition, int seconds = 30)
+    {
+        new WebDriverWait(Driver, TimeSpan.FromSeconds(seconds)).Until(condition);
+    }
+
+    /// <summary>
+    /// The errors the browser console has logged since the last call.
+    /// </summary>
+    public IReadOnlyList<string> ConsoleErrors()
+    {
+        return Driver.Manage().Logs.GetLog(LogType.Browser)
+            .Where(entry => entry.Level == LogLevel.Severe)
+            .Select(entry => entry.Message)
+            .ToList();
+    }
+
+    private static int FreePort()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        return port;
+    }
+
+    public void Dispose()
+    {
+        Driver.Quit();
+        _host.Dispose();
+    }
+}
+
+[CollectionDefinition(Name)]
+public class SiteCollection : ICollectionFixture<SiteFixture>
+{
+    public const string Name = "Site";
+}
