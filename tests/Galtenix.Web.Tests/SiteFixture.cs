@@ -45,6 +45,7 @@ public sealed class SiteFixture : IDisposable
     /// </summary>
     public IWebElement Open(string path, By until)
     {
+        ConsoleErrors();
         Driver.Navigate().GoToUrl(BaseUrl + path);
         return WaitFor(until);
     }
@@ -60,14 +61,48 @@ public sealed class SiteFixture : IDisposable
     }
 
     /// <summary>
-    /// The errors the browser console has logged since the last call.
+    /// The errors the browser console has logged since the last call, but for resources of other
+    /// sites (the pages link to the real media server, which can't be reached here).
     /// </summary>
     public IReadOnlyList<string> ConsoleErrors()
     {
         return Driver.Manage().Logs.GetLog(LogType.Browser)
             .Where(entry => entry.Level == LogLevel.Severe)
             .Select(entry => entry.Message)
+            .Where(message => !message.StartsWith("http") || message.StartsWith(BaseUrl))
             .ToList();
+    }
+
+    /// <summary>
+    /// Clicks the element after scrolling it to the middle of the window, clear of the fixed
+    /// header and cookie banner.
+    /// </summary>
+    public void Click(IWebElement element)
+    {
+        WaitUntil(_ =>
+        {
+            ((IJavaScriptExecutor)Driver).ExecuteScript("arguments[0].scrollIntoView({block: 'center'});", element);
+            try
+            {
+                element.Click();
+                return true;
+            }
+            catch (ElementClickInterceptedException)
+            {
+                return false;
+            }
+        }, 10);
+    }
+
+    public void Click(By by) => Click(WaitFor(by));
+
+    /// <summary>
+    /// The text of the page's main element once it holds the given text.
+    /// </summary>
+    public string MainText(string contains)
+    {
+        WaitUntil(d => d.FindElements(By.TagName("main")).Any(m => m.Text.Contains(contains)));
+        return Driver.FindElement(By.TagName("main")).Text;
     }
 
     private static int FreePort()

@@ -100,6 +100,7 @@ namespace Galtenix.Web.Client.Helpers
             { "MeterChangeBlock", typeof(MeterChangeBlock)},
             { "MeterChangePage", typeof(MeterChangePage)},
             { "BlogBlock", typeof(BlogBlock) },
+            { "OfflineInfoBlock", typeof(OfflineInfoBlock) },
         };
 
         /// <summary>
