@@ -18,6 +18,9 @@ app.UseStaticFiles(new StaticFileOptions
     FileProvider = new PhysicalFileProvider(Path.Combine(builder.Environment.ContentRootPath, "node_modules")),
     RequestPath = "/lib"
 });
+app.MapSearchApi();
+app.MapNewsApi();
+app.MapExternalServicesApi();
 app.MapContentApi();
 app.MapRazorPages();
 app.MapFallbackToPage("/_Host");

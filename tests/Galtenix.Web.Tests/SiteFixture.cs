@@ -52,12 +52,22 @@ public sealed class SiteFixture : IDisposable
 
     public IWebElement WaitFor(By by, int seconds = 60)
     {
-        return new WebDriverWait(Driver, TimeSpan.FromSeconds(seconds)).Until(d => d.FindElements(by).FirstOrDefault(e => e.Displayed) ?? d.FindElements(by).FirstOrDefault());
+        return Wait(seconds).Until(d => d.FindElements(by).FirstOrDefault(e => e.Displayed) ?? d.FindElements(by).FirstOrDefault());
     }
 
     public void WaitUntil(Func<IWebDriver, bool> condition, int seconds = 30)
     {
-        new WebDriverWait(Driver, TimeSpan.FromSeconds(seconds)).Until(condition);
+        Wait(seconds).Until(condition);
+    }
+
+    /// <summary>
+    /// A wait that looks again when the element it looked at was re-rendered meanwhile.
+    /// </summary>
+    private WebDriverWait Wait(int seconds)
+    {
+        var wait = new WebDriverWait(Driver, TimeSpan.FromSeconds(seconds));
+        wait.IgnoreExceptionTypes(typeof(StaleElementReferenceException));
+        return wait;
     }
 
     /// <summary>
@@ -74,27 +84,30 @@ public sealed class SiteFixture : IDisposable
     }
 
     /// <summary>
-    /// Clicks the element after scrolling it to the middle of the window, clear of the fixed
-    /// header and cookie banner.
+    /// Clicks the element the selector finds (found anew while the page re-renders) after
+    /// scrolling it to the middle of the window, clear of the fixed header and cookie banner.
     /// </summary>
-    public void Click(IWebElement element)
+    public void Click(By by)
     {
-        WaitUntil(_ =>
+        WaitUntil(d =>
         {
-            ((IJavaScriptExecutor)Driver).ExecuteScript("arguments[0].scrollIntoView({block: 'center'});", element);
             try
             {
+                var element = d.FindElements(by).FirstOrDefault(e => e.Displayed);
+                if (element == null)
+                {
+                    return false;
+                }
+                ((IJavaScriptExecutor)d).ExecuteScript("arguments[0].scrollIntoView({block: 'center', behavior: 'instant'});", element);
                 element.Click();
                 return true;
             }
-            catch (ElementClickInterceptedException)
+            catch (Exception e) when (e is ElementClickInterceptedException or StaleElementReferenceException or ElementNotInteractableException)
             {
                 return false;
             }
-        }, 10);
+        }, 15);
     }
-
-    public void Click(By by) => Click(WaitFor(by));
 
     /// <summary>
     /// The text of the page's main element once it holds the given text.

@@ -218,7 +218,7 @@ namespace Galtenix.Web.Client.Components.Widgets.Search
             var currentFacet = SearchState.ViewModel.CurrentFacet;
             if (string.IsNullOrEmpty(currentFacet))
             {
-                currentFacet = State.ViewModel.IsCompanyActive ? "Företag" : "Privat";
+                currentFacet = State.ViewModel?.IsCompanyActive == true ? "Företag" : "Privat";
 
                 // Expand the list and avoid refreshing the search
                 await JS.InvokeVoidAsync("expandableList.expandByDefaultInDesktop", "search-filter");

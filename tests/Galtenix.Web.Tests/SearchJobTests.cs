@@ -1,0 +1,45 @@
+using OpenQA.Selenium;
+
+namespace Galtenix.Web.Tests;
+
+/// <summary>
+/// J8: the site search lists the pages that hold the query ten at a time, narrows them by section,
+/// and suggests words while the visitor types.
+/// </summary>
+[Collection(SiteCollection.Name)]
+public class SearchJobTests(SiteFixture site)
+{
+    [Fact]
+    public void SearchListsPagesNarrowsAndSuggests()
+    {
+        site.Open("/sok/?query=vatten", By.ClassName("numberresult"));
+        site.WaitUntil(d => d.FindElement(By.ClassName("numberresult")).Text.Contains("gav 11 träffar"));
+        var firstPage = site.Driver.FindElement(By.ClassName("searchpage__result")).Text;
+        Assert.Contains("Vattnet som aldrig fryser", firstPage);
+        Assert.Contains("Så fungerar fjärrvärme", firstPage);
+
+        site.Click(By.XPath("//div[contains(@class,'pagingcomponent')]//a[normalize-space()='2']"));
+        site.WaitUntil(d => d.FindElement(By.ClassName("searchpage__result")).Text is var text && text != firstPage && !text.Contains("Vattnet som aldrig fryser"));
+
+        site.Click(By.XPath("//div[contains(@class,'searchfilter')]//button[normalize-space()='Kundtidningen']"));
+        site.WaitUntil(d => d.FindElement(By.ClassName("numberresult")).Text.Contains("gav 4 träffar"));
+        Assert.DoesNotContain("Så fungerar fjärrvärme", site.Driver.FindElement(By.ClassName("searchpage__result")).Text);
+
+        var input = site.WaitFor(By.Id("SearchInput"));
+        input.Clear();
+        input.SendKeys("vat");
+        site.WaitUntil(d => d.FindElements(By.CssSelector(".searchwrapper .searchresult li")).Any(li => li.Text == "vattenverket"));
+        Assert.Empty(site.ConsoleErrors());
+    }
+
+    [Fact]
+    public void EmptyQuerySearchesNothing()
+    {
+        site.Open("/sok/", By.Id("SearchInput")).SendKeys(Keys.Enter);
+
+        Thread.Sleep(500);
+        Assert.Contains("gav 0 träffar", site.MainText("Sök på galtenix"));
+        Assert.Empty(site.Driver.FindElements(By.ClassName("result-item")));
+        Assert.Empty(site.ConsoleErrors());
+    }
+}
