@@ -21,6 +21,7 @@ app.UseStaticFiles(new StaticFileOptions
 app.MapSearchApi();
 app.MapNewsApi();
 app.MapExternalServicesApi();
+app.MapRecyclingApi();
 app.MapContentApi();
 app.MapRazorPages();
 app.MapFallbackToPage("/_Host");

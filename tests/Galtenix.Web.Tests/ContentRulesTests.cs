@@ -3,10 +3,6 @@ using Galtenix.Web.Client.Components.Blocks;
 using Galtenix.Web.Client.Helpers;
 using Galtenix.Web.Client.Pages;
 using Galtenix.Web.Shared.ViewModels.Blocks;
-using Microsoft.AspNetCore.Components;
-using Microsoft.AspNetCore.Components.Web;
-using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Extensions.Logging;
 
 namespace Galtenix.Web.Tests;
 
@@ -37,21 +33,13 @@ public class ContentRulesTests
             new ContentBlockViewModel { ContentType = new[] { "ContentBlock" }, DisplayOption = "displaymode-unknown" },
         };
 
-        var html = await Render(new Dictionary<string, object?> { ["Model"] = blocks, ["ChildCssClass"] = "child" });
-        var scrollable = await Render(new Dictionary<string, object?> { ["Model"] = blocks.Take(1).ToList(), ["MobileScrollable"] = true });
+        var html = await Html.Render<ContentArea>(new Dictionary<string, object?> { ["Model"] = blocks, ["ChildCssClass"] = "child" });
+        var scrollable = await Html.Render<ContentArea>(new Dictionary<string, object?> { ["Model"] = blocks.Take(1).ToList(), ["MobileScrollable"] = true });
 
         Assert.Contains("class=\"col-12 col-md-6 \"", html);
         Assert.Contains("class=\"col-12 col-lg-4 link-block-col\"", html);
         Assert.Contains("class=\"col-12 col-sm-6 col-xl-3 contact-block-col\"", html);
         Assert.Contains("class=\"child\"", html);
         Assert.Contains("class=\"col-6 \"", scrollable);
-    }
-
-    private static async Task<string> Render(Dictionary<string, object?> parameters)
-    {
-        await using var services = new ServiceCollection().AddLogging().BuildServiceProvider();
-        await using var renderer = new HtmlRenderer(services, services.GetRequiredService<ILoggerFactory>());
-        return await renderer.Dispatcher.InvokeAsync(async () =>
-            (await renderer.RenderComponentAsync<ContentArea>(ParameterView.FromDictionary(parameters))).ToHtmlString());
     }
 }

@@ -28,8 +28,9 @@ public sealed class SiteFixture : IDisposable
         service.HideCommandPromptWindow = true;
         var options = new ChromeOptions { BinaryLocation = "/usr/bin/chromium" };
         options.AddArguments("--headless=new", "--no-sandbox", "--disable-gpu", "--disable-quic", "--no-first-run",
-            "--disable-background-networking", "--disable-component-update", "--disable-sync", "--window-size=1400,1000",
+            "--disable-background-networking", "--disable-component-update", "--disable-sync", "--window-size=1400,1000", "--lang=sv-SE",
             "--user-data-dir=" + Directory.CreateTempSubdirectory("galtenix-chromium").FullName);
+        options.AddUserProfilePreference("intl.accept_languages", "sv-SE,sv");
         options.SetLoggingPreference(LogType.Browser, LogLevel.All);
         Driver = new ChromeDriver(service, options, TimeSpan.FromSeconds(120));
     }
@@ -87,13 +88,17 @@ public sealed class SiteFixture : IDisposable
     /// Clicks the element the selector finds (found anew while the page re-renders) after
     /// scrolling it to the middle of the window, clear of the fixed header and cookie banner.
     /// </summary>
-    public void Click(By by)
+    public void Click(By by) => Click(d => d.FindElements(by).FirstOrDefault(e => e.Displayed));
+
+    public void Click(IWebElement element) => Click(_ => element);
+
+    private void Click(Func<IWebDriver, IWebElement?> find)
     {
         WaitUntil(d =>
         {
             try
             {
-                var element = d.FindElements(by).FirstOrDefault(e => e.Displayed);
+                var element = find(d);
                 if (element == null)
                 {
                     return false;
