@@ -7,8 +7,9 @@ using Microsoft.JSInterop;
 namespace BlazorPro.BlazorSize;
 
 /// <summary>
-/// Renders Matched while the browser matches Media and Unmatched otherwise; nothing until the
-/// browser has answered. MatchesChanged is raised on every change of the answer.
+/// Renders Matched while the browser matches Media and Unmatched otherwise, taking the query as
+/// unmatched until the browser has answered. MatchesChanged is raised on the browser's first
+/// answer and on every change of it.
 /// </summary>
 public class MediaQuery : ComponentBase, IAsyncDisposable
 {
@@ -19,18 +20,19 @@ public class MediaQuery : ComponentBase, IAsyncDisposable
     [Parameter] public RenderFragment? Unmatched { get; set; }
     [Parameter] public EventCallback<bool> MatchesChanged { get; set; }
 
-    private bool? _matches;
+    private bool _matches;
+    private bool _answered;
     private string? _listening;
     private DotNetObjectReference<MediaQuery>? _reference;
     private int _id;
 
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
-        if (_matches == true)
+        if (_matches)
         {
             builder.AddContent(0, Matched);
         }
-        else if (_matches == false)
+        else
         {
             builder.AddContent(1, Unmatched);
         }
@@ -56,10 +58,11 @@ public class MediaQuery : ComponentBase, IAsyncDisposable
     [JSInvokable]
     public async Task MediaChanged(bool matches)
     {
-        if (_matches == matches)
+        if (_answered && _matches == matches)
         {
             return;
         }
+        _answered = true;
         _matches = matches;
         await MatchesChanged.InvokeAsync(matches);
         StateHasChanged();

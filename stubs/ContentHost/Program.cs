@@ -22,6 +22,7 @@ app.MapSearchApi();
 app.MapNewsApi();
 app.MapExternalServicesApi();
 app.MapRecyclingApi();
+app.MapHousingApi();
 app.MapContentApi();
 app.MapRazorPages();
 app.MapFallbackToPage("/_Host");

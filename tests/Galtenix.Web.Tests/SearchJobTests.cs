@@ -13,17 +13,17 @@ public class SearchJobTests(SiteFixture site)
     public void SearchListsPagesNarrowsAndSuggests()
     {
         site.Open("/sok/?query=vatten", By.ClassName("numberresult"));
-        site.WaitUntil(d => d.FindElement(By.ClassName("numberresult")).Text.Contains("gav 11 träffar"));
+        site.WaitUntil(d => d.FindElement(By.ClassName("numberresult")).Text.Contains("gav 12 träffar"));
         var firstPage = site.Driver.FindElement(By.ClassName("searchpage__result")).Text;
         Assert.Contains("Vattnet som aldrig fryser", firstPage);
-        Assert.Contains("Så fungerar fjärrvärme", firstPage);
+        Assert.Contains("Byte av mätare", firstPage);
 
         site.Click(By.XPath("//div[contains(@class,'pagingcomponent')]//a[normalize-space()='2']"));
         site.WaitUntil(d => d.FindElement(By.ClassName("searchpage__result")).Text is var text && text != firstPage && !text.Contains("Vattnet som aldrig fryser"));
 
         site.Click(By.XPath("//div[contains(@class,'searchfilter')]//button[normalize-space()='Kundtidningen']"));
         site.WaitUntil(d => d.FindElement(By.ClassName("numberresult")).Text.Contains("gav 4 träffar"));
-        Assert.DoesNotContain("Så fungerar fjärrvärme", site.Driver.FindElement(By.ClassName("searchpage__result")).Text);
+        Assert.DoesNotContain("Byte av mätare", site.Driver.FindElement(By.ClassName("searchpage__result")).Text);
 
         var input = site.WaitFor(By.Id("SearchInput"));
         input.Clear();

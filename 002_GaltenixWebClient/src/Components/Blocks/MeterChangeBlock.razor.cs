@@ -257,7 +257,7 @@ namespace Galtenix.Web.Client.Components.Blocks
 
                 // Settings passed to the script: the address it fetches zone data from, the
                 // starting zoom level, and the centre latitude and longitude.
-                var api = new { url = "https://localhost:5001/api/meterchange/geojson", zoom = 10, lat = 59.13081704621331650, lng = 17.636454145410188 };
+                var api = new { url = "/api/meterchange/geojson", zoom = 10, lat = 59.13081704621331650, lng = 17.636454145410188 };
                 // The map is initialised only when InfrastructureExtensions.WasmRequest returns
                 // true; otherwise the zone-selection callback is never wired up.
                 if (InfrastructureExtensions.WasmRequest())

@@ -58,6 +58,120 @@
         return isNaN(lat) || isNaN(lng) ? null : { lat: lat, lng: lng };
     }
 
+    // Housing pins (apartments, premises, neighbourhoods) on a new map fitted to them; a click on
+    // a pin hands its item to onClick.
+    function housingPins(element, items, idOf, titleOf, onClick) {
+        const instance = { markers: {}, colors: {}, types: {} };
+        instance.map = new google.maps.Map(element, { center: { lat: 59.2, lng: 17.6 }, zoom: 12 });
+        const bounds = new google.maps.LatLngBounds();
+        for (const item of items) {
+            const position = positionOf(item);
+            if (!position) {
+                continue;
+            }
+            const id = String(idOf(item));
+            instance.colors[id] = maps.icons.housing;
+            const marker = new google.maps.Marker({ position: position, map: instance.map, icon: iconOf(instance, id), title: titleOf(item), zIndex: 1 });
+            marker.addListener('click', function () { onClick(item); });
+            instance.markers[id] = marker;
+            bounds.extend(position);
+        }
+        instance.map.fitBounds(bounds);
+        return instance;
+    }
+
+    let housing = null;
+    let neighborhoodHelper = null;
+
+    const zoneColors = ['#ffc960', '#1e78be', '#46823c'];
+
+    function zoneStyle(instance) {
+        return function (feature) {
+            const status = feature.getProperty('status');
+            return {
+                visible: !instance.statuses || instance.statuses.indexOf(status) >= 0,
+                fillColor: zoneColors[status] || '#595959',
+                fillOpacity: instance.selected === feature ? 0.7 : 0.4,
+                strokeColor: instance.selected === feature ? '#222222' : zoneColors[status] || '#595959',
+                strokeWeight: instance.selected === feature ? 3 : 1
+            };
+        };
+    }
+
+    // Whether the point lies in the ring of positions (even-odd rule).
+    function inside(point, ring) {
+        let result = false;
+        for (let i = 0, j = ring.length - 1; i < ring.length; j = i++) {
+            const a = ring[i];
+            const b = ring[j];
+            if ((a.lat() > point.lat()) !== (b.lat() > point.lat()) &&
+                point.lng() < (b.lng() - a.lng()) * (point.lat() - a.lat()) / (b.lat() - a.lat()) + a.lng()) {
+                result = !result;
+            }
+        }
+        return result;
+    }
+
+    function selectZone(instance, feature) {
+        instance.selected = feature;
+        instance.map.data.setStyle(zoneStyle(instance));
+        const properties = {};
+        feature.forEachProperty(function (value, name) { properties[name] = value; });
+        instance.ref.invokeMethodAsync(instance.selectCallback, properties);
+    }
+
+    async function initZones(dotNetRef, elementId, url, zoom, lat, lng, selectCallback) {
+        await maps.loadScript();
+        const element = document.getElementById(elementId);
+        if (!element) {
+            return null;
+        }
+        const instance = { markers: {}, colors: {}, types: {}, ref: dotNetRef, selectCallback: selectCallback };
+        instance.map = new google.maps.Map(element, { center: { lat: lat, lng: lng }, zoom: zoom });
+        instance.map.data.setStyle(zoneStyle(instance));
+        instance.map.data.addListener('click', function (event) { selectZone(instance, event.feature); });
+        await new Promise(function (resolve) { instance.map.data.loadGeoJson(url, null, resolve); });
+        instances[elementId] = instance;
+        return instance;
+    }
+
+    // The meter change map: zones of one meter type, and a search of the zones by name from the
+    // page's search field.
+    window.metermaps = {
+        initGeoMap: async function (dotNetRef, elementId, config, selectCallback) {
+            const instance = await initZones(dotNetRef, elementId, config.server, config.zoom, config.lat, config.lon, selectCallback);
+            const input = document.getElementById('pac-input');
+            if (!instance || !input || input.dataset.ready) {
+                return;
+            }
+            input.dataset.ready = 'true';
+            input.addEventListener('keydown', function (event) {
+                if (event.key !== 'Enter') {
+                    return;
+                }
+                const current = instances[elementId];
+                const query = input.value.trim().toLowerCase();
+                if (!query) {
+                    dotNetRef.invokeMethodAsync('SearchCallback', { placeName: '', clear: true, unknown: false });
+                    return;
+                }
+                let found = null;
+                current.map.data.forEach(function (feature) {
+                    const name = (feature.getProperty('displayName') || feature.getProperty('name') || '').toLowerCase();
+                    if (!found && name.indexOf(query) >= 0) {
+                        found = feature;
+                    }
+                });
+                if (found) {
+                    dotNetRef.invokeMethodAsync('SearchCallback', { placeName: input.value, clear: true, unknown: false });
+                    selectZone(current, found);
+                } else {
+                    dotNetRef.invokeMethodAsync('SearchCallback', { placeName: input.value, clear: false, unknown: true });
+                }
+            });
+        }
+    };
+
     window.maps = {
         // Loads the maps API once; every later call waits for the same load.
         loadScript: function () {
@@ -183,6 +297,141 @@
             for (const id of Object.keys(current.markers)) {
                 setState(current, id, current.active === id ? 'active' : null);
             }
+        },
+
+        // Pin colours of kinds of pins set from the page's markup (maps.setIcon).
+        icons: { housing: '#1e78be' },
+
+        // Vacant apartments or premises as pins, each linking to its page.
+        initMapAppartments: async function (places, elementId) {
+            await maps.loadScript();
+            const element = document.getElementById(elementId);
+            if (!element || !places) {
+                return;
+            }
+            const instance = housingPins(element, places, place => place.objectId, place => place.address || String(place.objectId), function (place) {
+                if (place.url) {
+                    window.open(place.url, '_blank');
+                }
+            });
+            instances[elementId] = instance;
+            housing = instance;
+        },
+
+        // Brings out the pin of an apartment or premises while its list item is hovered.
+        highlightMarker: function (objectId, on) {
+            if (housing) {
+                setState(housing, String(objectId), on ? 'active' : null);
+            }
+        },
+
+        // The neighbourhood map's link back to the page, told which pin was clicked.
+        neighborhoodMapGuiHelperInstanceUpdate: function (helper) {
+            neighborhoodHelper = helper;
+            return true;
+        },
+
+        // The neighbourhoods as pins on the neighbourhood map; a click marks the area in the list.
+        initMapMultiple: async function (items) {
+            await maps.loadScript();
+            const element = document.getElementById('neighborhoodMap');
+            if (!element || !items) {
+                return;
+            }
+            const instance = housingPins(element, items, item => item.id, item => item.title, function (item) {
+                for (const other of Object.keys(instance.markers)) {
+                    setState(instance, other, other === String(item.id) ? 'active' : null);
+                }
+                if (neighborhoodHelper) {
+                    neighborhoodHelper.invokeMethodAsync('UIUpdate', item.id);
+                }
+            });
+            instances.neighborhoodMap = instance;
+        },
+
+        // Sets the pin of the id on the neighbourhood map to the colour, larger when highlighted.
+        setIcon: function (id, color, highlighted) {
+            const instance = instances.neighborhoodMap;
+            const marker = instance && instance.markers[String(id)];
+            if (marker) {
+                marker.setIcon(pin(color, highlighted ? 52 : 40, highlighted ? '#222222' : null));
+            }
+        },
+
+        // A map of one place with its pin, in the page's google-map element.
+        initSingleItemMap: async function (json) {
+            await maps.loadScript();
+            const item = JSON.parse(json);
+            const element = document.getElementById('google-map');
+            if (!element) {
+                return;
+            }
+            const position = { lat: item.Latitude, lng: item.Longitude };
+            const map = new google.maps.Map(element, { center: position, zoom: 14 });
+            new google.maps.Marker({ position: position, map: map, title: item.Name || '' });
+        },
+
+        // A map of the element centred on the point, at the zoom its number gives.
+        initStaticMap: async function (elementId, serie) {
+            await maps.loadScript();
+            const element = document.getElementById(elementId);
+            if (!element) {
+                return;
+            }
+            instances[elementId] = { markers: {}, colors: {}, types: {}, kml: [],
+                map: new google.maps.Map(element, { center: { lat: serie.latitude, lng: serie.longitude }, zoom: serie.number }) };
+        },
+
+        // Draws the KML files (outage areas) on the map of the element.
+        setKmlLayers: function (elementId, urls) {
+            const instance = instances[elementId];
+            if (!instance) {
+                return;
+            }
+            for (const url of urls || []) {
+                instance.kml.push(new google.maps.KmlLayer({ url: url, map: instance.map, preserveViewport: true }));
+            }
+        },
+
+        clearKmlLayers: function (elementId) {
+            const instance = instances[elementId];
+            if (!instance) {
+                return;
+            }
+            for (const layer of instance.kml) {
+                layer.setMap(null);
+            }
+            instance.kml = [];
+        },
+
+        // Zones from GeoJSON, coloured by status (0 planned, 1 ongoing, 2 complete); a click on a
+        // zone calls selectCallback with its properties.
+        initGeoMap: function (dotNetRef, elementId, config, selectCallback) {
+            return initZones(dotNetRef, elementId, config.url, config.zoom, config.lat, config.lng, selectCallback);
+        },
+
+        // Shows only the zones whose status is in the list.
+        filterGeoMap: function (elementId, statuses) {
+            const instance = instances[elementId];
+            if (instance && instance.map) {
+                instance.statuses = statuses;
+                instance.map.data.setStyle(zoneStyle(instance));
+            }
+        },
+
+        // Selects the zone under the map's centre, as a click there does.
+        selectGeoMapFeature: function (elementId) {
+            const instance = instances[elementId];
+            if (!instance) {
+                return;
+            }
+            const center = instance.map.getCenter();
+            instance.map.data.forEach(function (feature) {
+                const geometry = feature.getGeometry();
+                if (geometry.getType() === 'Polygon' && inside(center, geometry.getArray()[0].getArray())) {
+                    selectZone(instance, feature);
+                }
+            });
         },
 
         // Selects the place of the id, as a click on its pin does.

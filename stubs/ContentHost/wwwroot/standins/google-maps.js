@@ -1,7 +1,7 @@
 // Stand-in for the Google Maps JavaScript API (not available here). Only the google.maps members
 // the client's maps script calls: a map drawn as a plain box in its element, with the markers
 // placed by latitude and longitude (Mercator, as the real map), which a user can see, hover and
-// click. It draws no tiles.
+// click, the GeoJSON data layer's polygons and KML layers' areas drawn over it. It draws no tiles.
 (function () {
     const TILE = 256;
 
@@ -84,6 +84,7 @@
             this._box = document.createElement('div');
             this._box.style.cssText = 'position:relative;width:100%;height:100%;min-height:inherit;overflow:hidden;background:#e8eef1;border:1px solid #b8c4ca;';
             element.appendChild(this._box);
+            this.data = new Data(this);
             this._box.addEventListener('click', event => {
                 if (event.target === this._box) {
                     this._trigger('click', { latLng: this._unproject(event.offsetX, event.offsetY) });
@@ -219,10 +220,162 @@
         setVisible(visible) { this._visible = visible; this._draw(); }
     }
 
+    const SVG = 'http://www.w3.org/2000/svg';
+
+    // An SVG layer over the whole map box, for areas.
+    function svgLayer(map) {
+        const svg = document.createElementNS(SVG, 'svg');
+        svg.style.cssText = 'position:absolute;left:0;top:0;width:100%;height:100%;overflow:visible;pointer-events:none;';
+        map._box.appendChild(svg);
+        return svg;
+    }
+
+    function drawPolygon(svg, map, ring, style, onClick) {
+        const polygon = document.createElementNS(SVG, 'polygon');
+        polygon.setAttribute('points', ring.map(p => { const px = map._project(p); return px.x + ',' + px.y; }).join(' '));
+        polygon.setAttribute('fill', style.fillColor || '#ea4335');
+        polygon.setAttribute('fill-opacity', style.fillOpacity === undefined ? 0.3 : style.fillOpacity);
+        polygon.setAttribute('stroke', style.strokeColor || '#ea4335');
+        polygon.setAttribute('stroke-width', style.strokeWeight === undefined ? 1 : style.strokeWeight);
+        polygon.style.pointerEvents = 'auto';
+        polygon.style.cursor = onClick ? 'pointer' : 'default';
+        if (onClick) {
+            polygon.addEventListener('click', onClick);
+        }
+        svg.appendChild(polygon);
+        return polygon;
+    }
+
+    class LinearRing {
+        constructor(positions) { this._positions = positions.map(toLatLng); }
+        getArray() { return this._positions; }
+        getType() { return 'LinearRing'; }
+    }
+
+    class DataPolygon {
+        constructor(rings) { this._rings = rings.map(ring => ring instanceof LinearRing ? ring : new LinearRing(ring)); }
+        getArray() { return this._rings; }
+        getType() { return 'Polygon'; }
+    }
+
+    class Feature {
+        constructor(geometry, properties) { this._geometry = geometry; this._properties = properties || {}; }
+        getGeometry() { return this._geometry; }
+        getProperty(name) { return this._properties[name]; }
+        setProperty(name, value) { this._properties[name] = value; }
+        forEachProperty(callback) { Object.keys(this._properties).forEach(name => callback(this._properties[name], name)); }
+    }
+
+    // The map's data layer: GeoJSON polygons styled by a style or a function of the feature.
+    class Data extends Listeners {
+        constructor(map) {
+            super();
+            this._map = map;
+            this._features = [];
+            this._style = {};
+            map._overlays.push(this);
+        }
+        addGeoJson(geoJson) {
+            const added = [];
+            for (const item of geoJson.features || []) {
+                if (item.geometry && item.geometry.type === 'Polygon') {
+                    const rings = item.geometry.coordinates.map(ring => ring.map(c => ({ lat: c[1], lng: c[0] })));
+                    const feature = new Feature(new DataPolygon(rings), Object.assign({}, item.properties));
+                    this._features.push(feature);
+                    added.push(feature);
+                }
+            }
+            this._draw();
+            return added;
+        }
+        loadGeoJson(url, options, callback) {
+            fetch(url).then(response => response.json()).then(geoJson => {
+                const features = this.addGeoJson(geoJson);
+                if (callback) {
+                    callback(features);
+                }
+            });
+        }
+        forEach(callback) { this._features.forEach(callback); }
+        setStyle(style) { this._style = style; this._draw(); }
+        _draw() {
+            if (!this._svg) {
+                this._svg = svgLayer(this._map);
+            }
+            this._svg.innerHTML = '';
+            for (const feature of this._features) {
+                const style = typeof this._style === 'function' ? this._style(feature) || {} : this._style;
+                if (style.visible === false) {
+                    continue;
+                }
+                const polygon = drawPolygon(this._svg, this._map, feature.getGeometry().getArray()[0].getArray(), style, event => {
+                    event.stopPropagation();
+                    this._trigger('click', { feature: feature, latLng: this._map._unproject(event.offsetX, event.offsetY) });
+                });
+                polygon.setAttribute('data-name', feature.getProperty('name') || '');
+            }
+        }
+    }
+
+    // Areas and points of a KML file drawn on the map.
+    class KmlLayer extends Listeners {
+        constructor(options) {
+            super();
+            this._url = options.url;
+            this._areas = [];
+            fetch(options.url).then(response => response.text()).then(text => {
+                const kml = new DOMParser().parseFromString(text, 'application/xml');
+                for (const placemark of kml.getElementsByTagName('Placemark')) {
+                    const coordinates = placemark.getElementsByTagName('coordinates')[0];
+                    if (coordinates) {
+                        this._areas.push({
+                            name: (placemark.getElementsByTagName('name')[0] || {}).textContent || '',
+                            ring: coordinates.textContent.trim().split(/\s+/).map(c => { const parts = c.split(','); return new LatLng(parts[1], parts[0]); })
+                        });
+                    }
+                }
+                this._draw();
+                this._trigger('status_changed');
+            });
+            this.setMap(options.map || null);
+        }
+        setMap(map) {
+            if (this._map) {
+                this._map._remove(this);
+                if (this._svg) {
+                    this._svg.remove();
+                    this._svg = null;
+                }
+            }
+            this._map = map;
+            if (map) {
+                map._add(this);
+            }
+        }
+        getMap() { return this._map; }
+        getUrl() { return this._url; }
+        _draw() {
+            if (!this._map) {
+                return;
+            }
+            if (!this._svg) {
+                this._svg = svgLayer(this._map);
+                this._svg.classList.add('standin-kml');
+            }
+            this._svg.innerHTML = '';
+            for (const area of this._areas) {
+                drawPolygon(this._svg, this._map, area.ring, { fillColor: '#ea4335', fillOpacity: 0.3, strokeColor: '#ea4335', strokeWeight: 2 })
+                    .setAttribute('data-name', area.name);
+            }
+        }
+    }
+
     window.google = window.google || {};
     window.google.maps = {
         Map: Map,
         Marker: Marker,
+        KmlLayer: KmlLayer,
+        Data: { Feature: Feature, Polygon: DataPolygon, LinearRing: LinearRing },
         LatLng: LatLng,
         LatLngBounds: LatLngBounds,
         Size: Size,

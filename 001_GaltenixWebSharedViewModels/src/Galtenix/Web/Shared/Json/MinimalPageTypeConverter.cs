@@ -44,6 +44,7 @@ namespace Galtenix.Web.Shared.Json
             { "NewspaperArticlePage", typeof(NewspaperArticlePageViewModel) },
             { "NewspaperCoverPage", typeof(NewspaperCoverPageViewModel) },
             { "NewspaperLandingPage", typeof(NewspaperLandingPageViewModel)},
+            { "MeterChangePage", typeof(MeterChangePageViewModel) },
         };
 
         private readonly IModelResolver _modelResolver;

@@ -1,0 +1,29 @@
+using OpenQA.Selenium;
+
+namespace Galtenix.Web.Tests;
+
+/// <summary>
+/// J17: an address shows the district it belongs to, and the neighbourhoods are listed beside
+/// their map.
+/// </summary>
+[Collection(SiteCollection.Name)]
+public class NeighborhoodsJobTests(SiteFixture site)
+{
+    [Fact]
+    public void AddressShowsItsDistrictAndAreasAreListed()
+    {
+        site.Open("/bostader/omraden/", By.CssSelector(".neighborhoodsearchblock input.search"));
+        site.WaitUntil(d => d.FindElements(By.CssSelector(".area__container .area__link")).Select(a => a.Text).SequenceEqual(new[] { "Centrum", "Hamnen", "Norrby" }));
+
+        site.Driver.FindElement(By.CssSelector(".neighborhoodsearchblock input.search")).SendKeys("Norrbyvägen 1");
+        site.WaitUntil(d => d.FindElements(By.CssSelector(".neighborhoodsearchblock li.searchresult")).Count == 2);
+        Assert.All(site.Driver.FindElements(By.CssSelector(".neighborhoodsearchblock li.searchresult")), li => Assert.EndsWith("tillhör Västra distriktet", li.Text));
+        site.WaitUntil(d => d.FindElements(By.LinkText("Norrbyvägen 1")).Any(link => link.Displayed));
+
+        var input = site.Driver.FindElement(By.CssSelector(".neighborhoodsearchblock input.search"));
+        input.Clear();
+        input.SendKeys("Okändgatan");
+        site.WaitUntil(d => d.FindElement(By.CssSelector(".neighborhoodsearchblock li.nohitresult")).Displayed);
+        Assert.Empty(site.ConsoleErrors());
+    }
+}
