@@ -20,7 +20,8 @@ public sealed class SiteFixture : IDisposable
     {
         var port = FreePort();
         BaseUrl = $"http://127.0.0.1:{port}";
-        _host = new WebApplicationFactory<Program>().WithWebHostBuilder(builder => builder.UseEnvironment("Development"));
+        _host = new WebApplicationFactory<Program>().WithWebHostBuilder(builder => builder.UseEnvironment("Development")
+            .UseSetting("FormSubmissions:Folder", SubmissionsFolder));
         _host.UseKestrel(options => options.Listen(IPAddress.Loopback, port));
         _host.StartServer();
 
@@ -36,6 +37,11 @@ public sealed class SiteFixture : IDisposable
     }
 
     public string BaseUrl { get; }
+
+    /// <summary>
+    /// Where the host keeps the form submissions it accepts.
+    /// </summary>
+    public string SubmissionsFolder { get; } = Directory.CreateTempSubdirectory("galtenix-forms").FullName;
 
     public ChromeDriver Driver { get; }
 

@@ -100,7 +100,9 @@ public abstract class PageComponentBase<T> : ComponentBase where T : PageBaseVie
     /// </summary>
     private async Task SetState()
     {
-        if (ViewModel != null)
+        // A protected page handed over by the router was fetched before the stored logins were
+        // set as headers, so it is fetched again with them.
+        if (ViewModel != null && ViewModel.AuthModel == null)
         {
             State.Set(ViewModel);
 

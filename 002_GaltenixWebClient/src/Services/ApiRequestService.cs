@@ -144,11 +144,11 @@ namespace Galtenix.Web.Client.Services
             {
                 return new ApiResult<T>(JsonSerializer.Deserialize<T>(await _httpClient.GetStringAsync(route), options), false, false);
             }
-            catch (HttpRequestException)
+            catch (HttpRequestException e)
             {
-                // Every failure, including a deserialization error, becomes a null model that is
-                // not cached and not offline.
-                return new ApiResult<T>(null, false, false);
+                // A request that got no answer at all means the site can't be reached: offline. An
+                // error status, like every other failure, is a null model that is not offline.
+                return new ApiResult<T>(null, e.StatusCode == null, false);
             }
             catch
             {

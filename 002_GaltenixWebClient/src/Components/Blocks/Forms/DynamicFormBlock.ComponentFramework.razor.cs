@@ -669,6 +669,22 @@ namespace Galtenix.Web.Client.Components.Blocks.Forms
 
                                 break;
 
+                            case "DynamicFormHiddenFieldBlock":
+                                var hiddenfieldvm = item.Content as DynamicFormHiddenFieldBlockViewModel;
+                                // A hidden field posts its predefined value.
+                                if (!((IDictionary<string, object>)FormModel).ContainsKey(hiddenfieldvm.FieldName))
+                                {
+                                    ((IDictionary<string, object>)FormModel)[hiddenfieldvm.FieldName] = hiddenfieldvm.PredefinedValue ?? string.Empty;
+                                }
+
+                                builder.OpenComponent(0, blockType);
+                                builder.AddAttribute(2, "ViewModel", hiddenfieldvm);
+                                builder.AddAttribute(4, "FormModel", (object)((IDictionary<string, object>)FormModel));
+                                builder.AddAttribute(5, "Debug", false);
+                                builder.CloseComponent();
+
+                                break;
+
                             case "DynamicFormButtonBlock":
                                 var buttonvm = item.Content as DynamicFormButtonBlockViewModel;
                                 

@@ -1,0 +1,45 @@
+using OpenQA.Selenium;
+
+namespace Galtenix.Web.Tests;
+
+/// <summary>
+/// J21: a protected page shows its login until the right password is given; a wrong one says so,
+/// the right one is kept in the browser and opens the page again after a reload. A known e-mail
+/// can order a new password.
+/// </summary>
+[Collection(SiteCollection.Name)]
+public class CustomerLoginJobTests(SiteFixture site)
+{
+    private void LogIn(string password)
+    {
+        site.WaitFor(By.CssSelector(".dialog-container input[type='text']")).SendKeys(password);
+        site.Click(By.XPath("//button[normalize-space()='Logga in']"));
+    }
+
+    [Fact]
+    public void RightPasswordOpensProtectedPageAndStays()
+    {
+        site.Open("/foretag/kundportal/", By.TagName("main"));
+        site.Driver.ExecuteScript("localStorage.removeItem('CustomerLogin');");
+        site.Driver.Navigate().Refresh();
+        Assert.Contains("Kundportal för fastighetsägare", site.MainText("Logga in med lösenordet"));
+        Assert.DoesNotContain("Undercentralerna i Hamnen", site.MainText("Logga in med lösenordet"));
+
+        site.Click(By.XPath("//a[normalize-space()='Begär nytt lösenord']"));
+        site.WaitFor(By.CssSelector(".dialog-container input[type='email']")).SendKeys("okand@example.com");
+        site.Click(By.XPath("//button[normalize-space()='Skicka nytt lösenord']"));
+        site.MainText("Okänd e-postadress");
+        site.WaitFor(By.CssSelector(".dialog-container input[type='email']")).SendKeys("fastighet@hamnbolaget.se");
+        site.Click(By.XPath("//button[normalize-space()='Skicka nytt lösenord']"));
+        site.MainText("Nytt lösenord skickat");
+
+        LogIn("Hamnen2026");
+        site.MainText("Fel lösenord");
+        LogIn("Hamnen2027");
+        site.MainText("Undercentralerna i Hamnen");
+
+        site.Driver.Navigate().Refresh();
+        Assert.DoesNotContain("Logga in", site.MainText("Undercentralerna i Hamnen"));
+        Assert.Empty(site.ConsoleErrors());
+    }
+}
