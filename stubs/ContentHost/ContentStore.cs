@@ -56,6 +56,11 @@ public class ContentStore
         return File.Exists(file) ? JsonNode.Parse(File.ReadAllText(file)) : null;
     }
 
+    /// <summary>
+    /// The objects of the JSON list in data/{name}.json, none when there is no such file.
+    /// </summary>
+    public IEnumerable<JsonObject> ReadList(string name) => (Read(name) as JsonArray ?? new JsonArray()).OfType<JsonObject>();
+
     public T? Read<T>(string name)
     {
         var node = Read(name);

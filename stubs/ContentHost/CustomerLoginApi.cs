@@ -58,6 +58,6 @@ public static class CustomerLoginApi
 
     private static JsonObject? Customer(ContentStore store, string? page)
     {
-        return (store.Read("customers") as JsonArray)?.OfType<JsonObject>().FirstOrDefault(c => (string?)c["page"] == page);
+        return store.ReadList("customers").FirstOrDefault(c => (string?)c["page"] == page);
     }
 }

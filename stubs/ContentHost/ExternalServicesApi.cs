@@ -39,5 +39,5 @@ public static class ExternalServicesApi
     }
 
     private static IEnumerable<JsonObject> Vacancies(ContentStore store) =>
-        (store.Read("jobs") as JsonArray ?? new JsonArray()).OfType<JsonObject>();
+        store.ReadList("jobs");
 }

@@ -17,7 +17,7 @@ public static class HousingApi
         // The vacant apartments with the ranges and choices the filters offer.
         app.MapGet("/api/Vitec/GetPublishedApartments/{company}", (ContentStore store) =>
         {
-            var apartments = (store.Read("apartments") as JsonArray ?? new JsonArray()).OfType<JsonObject>().ToList();
+            var apartments = store.ReadList("apartments").ToList();
             var costs = apartments.Select(a => (int)a["Cost"]!).DefaultIfEmpty(0).ToList();
             var rooms = apartments.Select(a => (int)a["Rooms"]!).Distinct().OrderBy(r => r).ToList();
             return ContentApi.Json(new JsonObject
@@ -91,7 +91,7 @@ public static class HousingApi
     private static JsonArray Strings(IEnumerable<string?> values) =>
         new(values.Where(v => !string.IsNullOrEmpty(v)).Distinct().OrderBy(v => v).Select(v => (JsonNode)v!).ToArray());
 
-    private static List<JsonObject> Outage(ContentStore store) => (store.Read("outages") as JsonArray ?? new JsonArray()).OfType<JsonObject>().ToList();
+    private static List<JsonObject> Outage(ContentStore store) => store.ReadList("outages").ToList();
 
     /// <summary>
     /// Per service, the disturbances and planned outages not yet over with the customers they
@@ -141,7 +141,7 @@ public static class HousingApi
                "</LinearRing></outerBoundaryIs></Polygon></Placemark></Document></kml>";
     }
 
-    private static IEnumerable<JsonObject> Zones(ContentStore store) => (store.Read("meterchange") as JsonArray ?? new JsonArray()).OfType<JsonObject>();
+    private static IEnumerable<JsonObject> Zones(ContentStore store) => store.ReadList("meterchange");
 
     private static JsonObject ZoneInfo(JsonObject zone, int type)
     {

@@ -75,7 +75,7 @@ public static class RecyclingApi
     }
 
     private static IEnumerable<JsonObject> Addresses(ContentStore store) =>
-        (store.Read("garbage") as JsonArray ?? new JsonArray()).OfType<JsonObject>();
+        store.ReadList("garbage");
 
     /// <summary>
     /// Each bin's collection days, from its start date every interval, from a month ago to three
