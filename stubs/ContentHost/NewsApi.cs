@@ -98,7 +98,9 @@ public class NewsData
             ["Image"] = new JsonObject { ["Url"] = (string?)item["image"], ["Alt"] = (string?)item["headline"] },
             ["Quotes"] = item["quotes"]?.DeepClone(),
             ["Facts"] = (string?)item["facts"],
-            ["CompanyInformation"] = (string?)item["companyInformation"]
+            ["CompanyInformation"] = (string?)item["companyInformation"],
+            ["Images"] = item["images"]?.DeepClone(),
+            ["Links"] = item["links"]?.DeepClone()
         };
     }
 
@@ -127,12 +129,14 @@ public class NewsData
                 ["id"] = id, ["name"] = CategoryName(id), ["description"] = CategoryName(id)
             }).ToArray()),
             ["ivImage"] = new JsonObject { ["url"] = (string?)item["image"], ["alt"] = headline },
+            ["shareText"] = (string?)item["shareText"],
+            ["shareModalText"] = (string?)item["shareModalText"],
             ["content"] = new JsonObject { ["content"] = new JsonArray((string?)item["text"]) },
             ["tabLink"] = new JsonObject { ["pageName"] = "Nyheter", ["url"] = NewsListUrl },
             ["breadcrumbs"] = new JsonArray(
                 new JsonObject { ["pageName"] = "Start", ["url"] = "/" },
                 new JsonObject { ["pageName"] = "Nyheter", ["url"] = NewsListUrl },
-                new JsonObject { ["pageName"] = headline, ["url"] = path, ["current"] = true })
+                new JsonObject { ["pageName"] = headline, ["url"] = path, ["active"] = true })
         };
     }
 }

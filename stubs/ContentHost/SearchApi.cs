@@ -13,7 +13,8 @@ public static class SearchApi
     public const string CompanySection = "Företag";
 
     /// <summary>
-    /// One searchable page: its title, plain text, section (company pages lie under /foretag) and
+    /// One searchable page (none behind a customer login): its title, plain text, section (company
+    /// pages lie under /foretag) and
     /// subsection (the first segment of its path below the section).
     /// </summary>
     public record SearchPage(string Url, string Title, string Text, string Section, string Subsection, JsonArray? Breadcrumbs);
@@ -34,7 +35,7 @@ public static class SearchApi
     public static List<SearchPage> Index(ContentStore store)
     {
         return store.Pages
-            .Where(page => ContentStore.ContentType(page) is not ("SearchPage" or null))
+            .Where(page => ContentStore.ContentType(page) is not ("SearchPage" or null) && page["authModel"] == null)
             .Select(page =>
             {
                 var url = "/" + ContentStore.NormalizeUrl((string?)page["url"]);

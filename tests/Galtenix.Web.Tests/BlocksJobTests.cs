@@ -43,7 +43,6 @@ public class BlocksJobTests(SiteFixture site)
             && d.FindElements(By.LinkText("Nätpriser 2027")).Any(link => link.Displayed));
 
         Assert.NotEmpty(site.Driver.FindElements(By.CssSelector(".iframe-block iframe[title='Karta över elnätet']")));
-        Assert.Contains("Rensa sparade sidor", site.MainText("Rensa sparade sidor"));
         Assert.Empty(site.ConsoleErrors());
     }
 

@@ -39,9 +39,14 @@ public class NewsPressJobTests(SiteFixture site)
         site.Click(By.XPath("//div[contains(@class,'newslist__types')]//button[normalize-space()='Pressmeddelanden']"));
         site.WaitUntil(d => d.FindElement(By.ClassName("newslist__total")).Text == "Visar 12 av 13");
         Assert.All(site.Driver.FindElements(By.CssSelector(".newslist .type-text")), t => Assert.Equal("Pressmeddelanden", t.Text));
+        site.Click(By.XPath("//button[normalize-space()='Visa fler']"));
+        site.WaitUntil(_ => Items() == 13);
 
-        site.Open("/pressrum/pressrelease/p3", By.TagName("main"));
+        site.Click(By.XPath("//main//a[contains(.,'Ny vd för Galtenix Energi')]"));
         Assert.Contains("Ny vd för Galtenix Energi: ingress till pressmeddelandet.", site.MainText("Ny vd för Galtenix Energi"));
+        site.Click(By.LinkText("Till pressrummet"));
+        site.WaitUntil(d => d.FindElement(By.ClassName("newslist__total")).Text == "Visar 12 av 13");
+        Assert.Contains("Galtenix investerar i batterilager", site.Driver.FindElement(By.CssSelector(".newslist .newsitem")).Text);
         Assert.Empty(site.ConsoleErrors());
     }
 

@@ -22,7 +22,7 @@ public class OfflineJobTests(SiteFixture site)
     [Fact]
     public void OfflineBannerShowsAndStoredPagesClear()
     {
-        site.Open("/el/elnat/", By.XPath("//button[normalize-space()='Rensa sparade sidor']"));
+        site.Open("/offline/", By.XPath("//button[normalize-space()='Rensa sparade sidor']"));
         StoredPages();
         ((IJavaScriptExecutor)site.Driver).ExecuteAsyncScript(@"
             const done = arguments[arguments.length - 1];
@@ -40,7 +40,7 @@ public class OfflineJobTests(SiteFixture site)
         site.Driver.NetworkConditions = new ChromiumNetworkConditions { IsOffline = true };
         try
         {
-            site.Click(By.CssSelector(".breadcrumb a[href='/el/']"));
+            site.Click(By.CssSelector(".breadcrumb a[href='/']"));
             Assert.Contains("Du är offline.", site.WaitFor(By.ClassName("offline-banner")).Text);
         }
         finally

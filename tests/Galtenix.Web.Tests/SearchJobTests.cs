@@ -12,20 +12,26 @@ public class SearchJobTests(SiteFixture site)
     [Fact]
     public void SearchListsPagesNarrowsAndSuggests()
     {
-        site.Open("/sok/?query=vatten", By.ClassName("numberresult"));
-        site.WaitUntil(d => d.FindElement(By.ClassName("numberresult")).Text.Contains("gav 12 träffar"));
+        site.Open("/sok/?query=el", By.ClassName("numberresult"));
+        site.WaitUntil(d => d.FindElement(By.ClassName("numberresult")).Text.Contains("gav 26 träffar"));
         var firstPage = site.Driver.FindElement(By.ClassName("searchpage__result")).Text;
-        Assert.Contains("Vattnet som aldrig fryser", firstPage);
-        Assert.Contains("Byte av mätare", firstPage);
-
         site.Click(By.XPath("//div[contains(@class,'pagingcomponent')]//a[normalize-space()='2']"));
-        site.WaitUntil(d => d.FindElement(By.ClassName("searchpage__result")).Text is var text && text != firstPage && !text.Contains("Vattnet som aldrig fryser"));
+        site.WaitUntil(d => d.FindElement(By.ClassName("searchpage__result")).Text is var text && text != firstPage);
+
+        var input = site.WaitFor(By.Id("SearchInput"));
+        input.Clear();
+        input.SendKeys("vatten" + Keys.Enter);
+        site.WaitUntil(d => d.FindElement(By.ClassName("numberresult")).Text.Contains("gav 12 träffar"));
+        Assert.Equal("Visar 1-10 av 12 träffar", site.Driver.FindElement(By.ClassName("hitnumber")).Text);
+        Assert.Equal("1", site.Driver.FindElement(By.ClassName("pagingcomponent__item--active")).Text);
+        Assert.Contains("Vattnet som aldrig fryser", site.Driver.FindElement(By.ClassName("searchpage__result")).Text);
+        Assert.Contains("Byte av mätare", site.Driver.FindElement(By.ClassName("searchpage__result")).Text);
 
         site.Click(By.XPath("//div[contains(@class,'searchfilter')]//button[normalize-space()='Kundtidningen']"));
         site.WaitUntil(d => d.FindElement(By.ClassName("numberresult")).Text.Contains("gav 4 träffar"));
         Assert.DoesNotContain("Byte av mätare", site.Driver.FindElement(By.ClassName("searchpage__result")).Text);
 
-        var input = site.WaitFor(By.Id("SearchInput"));
+        input = site.WaitFor(By.Id("SearchInput"));
         input.Clear();
         input.SendKeys("vat");
         site.WaitUntil(d => d.FindElements(By.CssSelector(".searchwrapper .searchresult li")).Any(li => li.Text == "vattenverket"));

@@ -22,6 +22,11 @@ public class StartPageJobTests(SiteFixture site)
         site.WaitUntil(d => d.FindElements(By.CssSelector(".header-nav li")).Any(li => li.Text.Contains("Lokaler")));
         Assert.EndsWith("/foretag", site.Driver.Url.TrimEnd('/'));
 
+        var search = site.WaitFor(By.CssSelector("main input.search"));
+        search.SendKeys("lokaler" + Keys.Enter);
+        site.WaitUntil(d => d.Url.Contains("/foretag/sok/?query=lokaler"));
+        Assert.Contains("Lediga lokaler", site.MainText("gav 2 träffar"));
+
         Assert.Empty(site.ConsoleErrors());
     }
 }

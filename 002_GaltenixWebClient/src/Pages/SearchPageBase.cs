@@ -35,8 +35,6 @@ namespace Galtenix.Web.Client.Pages
                 await SearchService.SetInitialState();
             }
 
-            await base.OnInitializedAsync();
-
             NameValueCollection queryString = HttpUtility.ParseQueryString(new Uri(NavigationManager.Uri).Query);
             var query = queryString["query"];
             var facet = queryString["section"];
@@ -59,11 +57,9 @@ namespace Galtenix.Web.Client.Pages
                 await SearchService.SetCurrentFacet(CurrentFacet, CurrentSubFacet, CurrentQuery);
             }
 
-            // A search runs only when the query string holds a query.
-            if (!string.IsNullOrEmpty(CurrentQuery))
-            {
-                await SearchService.Search(CurrentQuery);
-            }
+            // The query is read before the page renders, so the search box shows it and, when the
+            // query string holds one, submits it once (DoSearch): that is the page's search.
+            await base.OnInitializedAsync();
         }
 
         /// <summary>

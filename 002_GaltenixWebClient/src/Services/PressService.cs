@@ -100,7 +100,8 @@ namespace Galtenix.Web.Client.Services
         public async Task LoadPress(string listPage, string viewPage)
         {
             var current = _state.ViewModel;
-            current = Loading(current, listPage, viewPage);
+            // The list loads from the start, whatever page the stored state had reached.
+            current = Loading(current, listPage, viewPage) with { CurrentPage = 0 };
 
             // During server prerender the state is built with Loading set but is not stored and no
             // request is made.

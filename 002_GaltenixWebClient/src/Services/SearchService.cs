@@ -53,6 +53,8 @@ namespace Galtenix.Web.Client.Services
                 var current = State;
 
                 current = Loading(current);
+                // A search from skip 0 (a new query or facet) starts again on the first page.
+                current = SetPage(current, skip / current.Take, skip);
                 // The loading flag is published before the request, so listeners can show progress
                 // while the call is in flight.
                 _state.Set(current);

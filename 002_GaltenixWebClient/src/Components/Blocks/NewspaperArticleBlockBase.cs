@@ -10,7 +10,7 @@ namespace Galtenix.Web.Client.Components.Blocks;
 public class NewspaperArticleBlockBase : ComponentBase
 {
     [Parameter]
-    public NewspaperArticleViewModel? ViewModel { get; set; }
+    public NewspaperArticleBlockViewModel? ViewModel { get; set; }
     [Parameter]
     public bool LeftColumn { get; set; }
     [Parameter]

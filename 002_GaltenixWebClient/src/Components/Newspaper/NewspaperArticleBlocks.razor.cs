@@ -29,7 +29,11 @@ public class NewspaperArticleBlocks : ComponentBase
             builder.OpenElement(0, "div");
             builder.AddAttribute(1, "class", RightColumn ? "col-12 col-md-6" : "col-12");
             builder.OpenComponent<NewspaperArticleBlock>(2);
-            builder.AddAttribute(3, "ViewModel", article);
+            builder.AddAttribute(3, "ViewModel", new NewspaperArticleBlockViewModel
+            {
+                Chapter = article.Chapter, Title = article.Title, Content = article.Content, ArticlePage = article.ArticlePage,
+                SmallImage = article.SmallImage, BigImage = article.BigImage, ImageBackgroundColor = article.ImageBackgroundColor
+            });
             builder.AddAttribute(4, "LeftColumn", LeftColumn);
             builder.AddAttribute(5, "RightColumn", RightColumn);
             builder.AddAttribute(6, "RightColumn2", RightColumn2);

@@ -19,12 +19,20 @@
 
     // The chart config built in Chart.razor.cs, made into a Chart.js config: the legend is drawn by
     // the page, the unit becomes the y axis title, and the data labels show values (when asked for)
-    // and the highlighted label's text.
+    // and the highlighted label's text. A line chart sends only dataLabels, with its own display
+    // ("auto" or "false") on each dataset.
+    function anyDataLabels(config) {
+        return config.anyDataLabels || config.dataLabels;
+    }
+
     function toChartJs(config) {
         const data = config.data;
         const hiliteIndex = data.hiliteLabelIndex === undefined ? -1 : data.hiliteLabelIndex;
         const lastDataset = data.datasets.length - 1;
         for (const dataset of data.datasets) {
+            if (dataset.datalabels && dataset.datalabels.display === 'false') {
+                dataset.datalabels.display = false;
+            }
             if (dataset.datalabels && dataset.datalabels.labels) {
                 const labels = dataset.datalabels.labels;
                 if (labels.value) {
@@ -45,14 +53,14 @@
         return {
             type: config.type,
             data: { labels: data.labels, datasets: data.datasets },
-            plugins: config.anyDataLabels && window.ChartDataLabels ? [window.ChartDataLabels] : [],
+            plugins: anyDataLabels(config) && window.ChartDataLabels ? [window.ChartDataLabels] : [],
             options: {
                 responsive: true,
                 onHover: markLegend,
                 layout: config.layout,
                 interaction: config.interaction,
                 scales: scales,
-                plugins: { legend: { display: false }, datalabels: config.anyDataLabels ? {} : { display: false } }
+                plugins: { legend: { display: false }, datalabels: anyDataLabels(config) ? {} : { display: false } }
             }
         };
     }
@@ -83,7 +91,7 @@
             return anyDataLabels ? chartJs.then(function () { return load(scriptTag.dataset.datalabels); }) : chartJs;
         },
         setup: async function (canvasId, config) {
-            await chart.loadScript(config.anyDataLabels);
+            await chart.loadScript(anyDataLabels(config));
             const canvas = document.getElementById(canvasId);
             if (!canvas) {
                 return;

@@ -135,6 +135,8 @@ namespace Galtenix.Web.Client.Components.Widgets.Search
                     builder.OpenElement(39, "div");
                     builder.AddAttribute(40, "class", "numbers_inner");
                     builder.OpenComponent<PagingComponent>(41);
+                    // A new query or facet gives a new pager, which starts on page 1.
+                    builder.SetKey(viewModel.CurrentQuery + "|" + viewModel.CurrentFacet + "|" + viewModel.CurrentSubFacet);
                     // PageChanged receives the page the paging component reports and converts it
                     // before calling the service.
                     builder.AddAttribute(42, "PageChanged", EventCallback.Factory.Create<int>(this, PageChanged));
