@@ -129,7 +129,12 @@ public static class RecyclingApi
 
         private static int WeekDay(DateTime date) => date.DayOfWeek == DayOfWeek.Sunday ? 7 : (int)date.DayOfWeek;
 
-        public JsonObject Regular(string central) => (JsonObject)Central(central)["regular"]!.DeepClone();
+        /// <summary>
+        /// The regular hours of the days the centre opens; a closed day is left out.
+        /// </summary>
+        public JsonObject Regular(string central) => new(((JsonObject)Central(central)["regular"]!)
+            .Where(day => !string.IsNullOrEmpty((string?)day.Value))
+            .Select(day => KeyValuePair.Create(day.Key, day.Value!.DeepClone())));
 
         private string RegularHours(string central, DateTime date) => (string?)Central(central)["regular"]?[WeekDay(date).ToString(CultureInfo.InvariantCulture)] ?? string.Empty;
 
@@ -142,20 +147,22 @@ public static class RecyclingApi
         private string Hours(string central, DateTime date) => Deviation(central, date) is { } deviation ? (string?)deviation["open"] ?? string.Empty : RegularHours(central, date);
 
         /// <summary>
-        /// The deviating days of the coming two months, in date order.
+        /// The days of the coming two months on which any centre deviates, in date order, each with
+        /// this centre's hours that day (and its deviation's description where it deviates).
         /// </summary>
         public JsonArray AbnDays(string central)
         {
             var days = new JsonArray();
+            var centrals = ((JsonObject)Data["centrals"]!).Select(c => c.Key).ToList();
             for (var date = _now.Date; date <= _now.Date.AddMonths(2); date = date.AddDays(1))
             {
-                if (Deviation(central, date) is { } deviation)
+                if (centrals.Any(c => Deviation(c, date) != null))
                 {
                     days.Add(new JsonObject
                     {
                         ["Date"] = date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture),
-                        ["Open"] = (string?)deviation["open"],
-                        ["Descr"] = (string?)deviation["descr"]
+                        ["Open"] = Hours(central, date),
+                        ["Descr"] = (string?)Deviation(central, date)?["descr"]
                     });
                 }
             }
@@ -184,17 +191,27 @@ public static class RecyclingApi
             return open is { } o && _now.TimeOfDay >= o.Open && _now.TimeOfDay < o.Close ? UsualVisitors(central, _now) : 0;
         }
 
-        public JsonObject Statistics(string central) => new()
+        /// <summary>
+        /// The usual visitors per hour and weekday on the chart's scale, 0 to 13, where 13 is the
+        /// centre's busiest hour.
+        /// </summary>
+        public JsonObject Statistics(string central)
         {
-            ["CurrentVistors"] = CurrentVisitors(central),
-            ["Data"] = new JsonArray((Central(central)["statistics"] as JsonArray ?? new JsonArray()).Select(row => (JsonNode)new JsonObject
+            var rows = Central(central)["statistics"] as JsonArray ?? new JsonArray();
+            var peak = Math.Max(1, rows.SelectMany(row => WeekDays.Select(day => (int?)row?[day] ?? 0)).DefaultIfEmpty(0).Max());
+            string Scaled(JsonNode? visitors) => ((int)visitors! * 13.0 / peak).ToString("0.#", CultureInfo.InvariantCulture);
+            return new JsonObject
             {
-                ["Time"] = (string?)row!["Time"],
-                ["Monday"] = row["Monday"]!.ToString(), ["Tuesday"] = row["Tuesday"]!.ToString(), ["Wednesday"] = row["Wednesday"]!.ToString(),
-                ["Thursday"] = row["Thursday"]!.ToString(), ["Friday"] = row["Friday"]!.ToString(), ["Saturday"] = row["Saturday"]!.ToString(),
-                ["Sunday"] = row["Sunday"]!.ToString()
-            }).ToArray())
-        };
+                ["CurrentVistors"] = CurrentVisitors(central),
+                ["Data"] = new JsonArray(rows.Select(row => (JsonNode)new JsonObject
+                {
+                    ["Time"] = (string?)row!["Time"],
+                    ["Monday"] = Scaled(row["Monday"]), ["Tuesday"] = Scaled(row["Tuesday"]), ["Wednesday"] = Scaled(row["Wednesday"]),
+                    ["Thursday"] = Scaled(row["Thursday"]), ["Friday"] = Scaled(row["Friday"]), ["Saturday"] = Scaled(row["Saturday"]),
+                    ["Sunday"] = Scaled(row["Sunday"])
+                }).ToArray())
+            };
+        }
 
         private JsonObject? Details(string central, DateTime date, string hours)
         {
@@ -234,7 +251,7 @@ public static class RecyclingApi
                     ["DayName"] = Swedish.TextInfo.ToTitleCase(Swedish.DateTimeFormat.GetDayName(date.DayOfWeek)),
                     ["OpenHours"] = Details(central, date, RegularHours(central, date)),
                     ["SpecialDayOpenHours"] = deviation == null ? null : Details(central, date, (string?)deviation["open"] ?? string.Empty)
-                        ?? new JsonObject { ["Open"] = "00:00:00", ["Close"] = "00:00:00" },
+                        ?? new JsonObject { ["Open"] = "00:00:00", ["Close"] = "00:00:00", ["VisitStatus"] = new JsonArray() },
                     ["SpecialDayName"] = (string?)deviation?["descr"]
                 };
             }).ToArray();
@@ -256,9 +273,9 @@ public static class RecyclingApi
             return new JsonObject
             {
                 ["TodaysOpeningHours"] = Show(Hours(central, _now)),
-                ["TodaysOriginalOpeningHours"] = Show(RegularHours(central, _now)),
+                ["TodaysOriginalOpeningHours"] = Deviation(central, _now) == null ? null : Show(RegularHours(central, _now)),
                 ["TomorrowOpeningHours"] = Show(Hours(central, tomorrow)),
-                ["TomorrowOriginalOpeningHours"] = Show(RegularHours(central, tomorrow))
+                ["TomorrowOriginalOpeningHours"] = Deviation(central, tomorrow) == null ? null : Show(RegularHours(central, tomorrow))
             };
         }
     }

@@ -22,7 +22,7 @@ public class FormsJobTests(SiteFixture site)
     [Fact]
     public void FormChecksRequiredFieldsAndPostsWithFile()
     {
-        site.Open("/kontakt/", By.Id("namn")).SendKeys("Anna Berg");
+        site.Open("/kontakt/?stationid=105", By.Id("namn")).SendKeys("Anna Berg");
         site.WaitUntil(d => d.FindElement(By.Id("form__803")).Size.Height > 200);
 
         Assert.Empty(site.Driver.FindElements(By.Id("telefon")));
@@ -37,7 +37,6 @@ public class FormsJobTests(SiteFixture site)
 
         site.Driver.FindElement(By.Id("meddelande")).SendKeys("Fakturan för november saknas.");
         site.Click(By.Id("villkor"));
-        site.Driver.FindElement(By.XPath("//select[@id='station']/option[normalize-space()='Hamngatan 8']")).Click();
         var file = Path.Combine(Directory.CreateTempSubdirectory().FullName, "matarstallning.txt");
         File.WriteAllText(file, "Mätarställning 12345");
         site.Driver.FindElement(By.Id("bilaga")).SendKeys(file);
@@ -49,7 +48,7 @@ public class FormsJobTests(SiteFixture site)
         Assert.Equal("Anna Berg", (string?)fields["namn"]);
         Assert.Equal("True", (string?)fields["villkor"]);
         Assert.Equal("epost", (string?)fields["kontaktsatt"]);
-        Assert.Equal("Hamngatan 8", (string?)fields["station"]);
+        Assert.Equal("Stora torget", (string?)fields["station"]);
         Assert.Equal("webb-kontakt", (string?)fields["kalla"]);
         Assert.Null(fields["telefon"]);
         var folder = Directory.GetDirectories(site.SubmissionsFolder, "*-801-*").Single();

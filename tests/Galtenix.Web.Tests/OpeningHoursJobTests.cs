@@ -23,6 +23,10 @@ public class OpeningHoursJobTests(SiteFixture site)
         site.WaitUntil(d => d.FindElements(By.CssSelector(".daytimerow")).Any(row => row.Displayed && Regex.IsMatch(row.Text, @"\d{1,2}/\d{1,2}")));
         Assert.Contains("Besöksstatistik", text);
         Assert.Matches(new Regex(@"Kl\.\s+07\s+08\s+09"), text);
+        site.Click(By.XPath("//div[contains(@class,'daystabs')]/button[contains(.,'sön')]"));
+        site.WaitUntil(d => d.FindElement(By.CssSelector(".daystabs button.active")).Text.StartsWith("sön")
+            && d.FindElements(By.CssSelector(".hour-timeline-col")).Last().FindElements(By.ClassName("timeline-bar")) is { Count: > 0 } bars
+            && bars.All(bar => bar.GetAttribute("title") == "stängt"));
         Assert.Empty(site.ConsoleErrors());
     }
 }

@@ -28,6 +28,12 @@ public class RecyclingGuideJobTests(SiteFixture site)
         Assert.Contains("Glasförpackningar", results);
         Assert.DoesNotContain("Konservburk", results);
 
+        site.Click(By.XPath("//main//li[contains(@class,'tab')]/a[normalize-space()='Returen']"));
+        site.Click(By.CssSelector("[data-container='R1']"));
+        site.WaitUntil(d => d.FindElement(By.Id("val-R1")).Displayed);
+        site.Click(By.Id("close-R1"));
+        site.WaitUntil(d => !d.FindElement(By.Id("val-R1")).Displayed);
+
         foreach (var item in site.Driver.FindElements(By.CssSelector(".recyclingguide-result-item .mysorting-small")).Take(2).ToList())
         {
             site.Click(item);

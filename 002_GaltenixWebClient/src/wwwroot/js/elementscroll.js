@@ -61,13 +61,15 @@ window.elementscroll = {
     }
 };
 
-// Scrolls the nearest scrollable parent of the element so the element is in view.
-window.scrollParentToElement = function (element) {
-    let parent = element && element.parentElement;
-    while (parent && parent.scrollHeight <= parent.clientHeight) {
-        parent = parent.parentElement;
+// Scrolls the list inside the container (its nearest scrollable part) so the list's active row is
+// in view; the page itself stays where it is.
+window.scrollParentToElement = function (container) {
+    const row = container && container.querySelector('.active');
+    let list = row && row.parentElement;
+    while (list && list !== container && list.scrollHeight <= list.clientHeight) {
+        list = list.parentElement;
     }
-    if (parent) {
-        parent.scrollTop = element.offsetTop - parent.offsetTop;
+    if (list && list.scrollHeight > list.clientHeight) {
+        list.scrollTop += row.getBoundingClientRect().top - list.getBoundingClientRect().top;
     }
 };

@@ -145,6 +145,12 @@ namespace Galtenix.Web.Client.Components.Blocks.Forms
                 selectedStation = RecyclingStationState.ViewModel.CurrentStation;
             }
 
+            // A preselected station is the field's value, as if it had been chosen.
+            if (selectedStation != null)
+            {
+                await ValueChanged.InvokeAsync(Value = selectedStation.Address);
+            }
+
             if (RecyclingStationState?.ViewModel?.Stations != null)
             {
                 // Options are built from the shared state after loading and sorted by address. The
@@ -186,9 +192,9 @@ namespace Galtenix.Web.Client.Components.Blocks.Forms
             // Looks the station up by the option's id. The empty first option matches nothing,
             // which clears the selection and the date text.
             selectedStation = RecyclingStationState.ViewModel.Stations.FirstOrDefault(x => x.Id == e.Value.ToString());
-            // The parent gets the station's address, not its id, and gets null when nothing is
-            // selected.
-            Value = selectedStation?.Address;
+            // The parent gets the station's address, not its id, and an empty value when nothing
+            // is selected.
+            Value = selectedStation?.Address ?? string.Empty;
             await ValueChanged.InvokeAsync(Value);
         }
 
