@@ -160,7 +160,8 @@ public static class HousingApi
     }
 
     /// <summary>
-    /// A zone's counts for every meter type, and the least advanced status of them as its own.
+    /// A zone's counts for every meter type, and its own status: the status its meter types share,
+    /// or ongoing when they are partly done.
     /// </summary>
     private static JsonObject AllTypes(JsonObject zone)
     {
@@ -179,7 +180,7 @@ public static class HousingApi
                 statuses.Add((int)meters["status"]!);
             }
         }
-        properties["status"] = statuses.DefaultIfEmpty(0).Min();
+        properties["status"] = statuses.Distinct().Count() > 1 ? 1 : statuses.DefaultIfEmpty(0).Min();
         return properties;
     }
 }

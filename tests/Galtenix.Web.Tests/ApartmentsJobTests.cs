@@ -3,8 +3,8 @@ using OpenQA.Selenium;
 namespace Galtenix.Web.Tests;
 
 /// <summary>
-/// J15: the vacant apartments narrow by rooms and by the rent slider, in the list and as pins on
-/// the map, and the filter resets.
+/// J15: the vacant apartments narrow by rooms and by the rent slider in the list, while the map
+/// shows every published apartment, and the filter resets.
 /// </summary>
 [Collection(SiteCollection.Name)]
 public class ApartmentsJobTests(SiteFixture site)
@@ -30,9 +30,7 @@ public class ApartmentsJobTests(SiteFixture site)
         Assert.Contains(listed, a => a.Contains("Norrbyvägen 14"));
 
         site.Click(By.XPath("//a[normalize-space()='Visa på karta']"));
-        site.WaitUntil(d => d.FindElements(By.CssSelector("#apartmentsmap img.standin-marker")).Count == 2);
-        Assert.Equal(new[] { "Norrbyvägen 14", "Storgatan 20" },
-            site.Driver.FindElements(By.CssSelector("#apartmentsmap img.standin-marker")).Select(p => p.GetAttribute("title")).OrderBy(t => t));
+        site.WaitUntil(d => d.FindElements(By.CssSelector("#apartmentsmap img.standin-marker")).Count == 8);
 
         site.Click(By.XPath("//*[self::a or self::button][normalize-space()='Rensa filter']"));
         site.WaitUntil(_ => Listed() == 8);

@@ -18,6 +18,12 @@ public class MeterChangeJobTests(SiteFixture site)
         site.WaitUntil(_ => Zones().Count == 6);
         site.Click(By.XPath("//label[normalize-space()='Avslutade']/preceding-sibling::input[1]"));
         site.WaitUntil(_ => Zones().Count == 5);
+        var blockSearch = site.Driver.FindElement(By.Id("pac-input"));
+        blockSearch.SendKeys("Centrum" + Keys.Enter);
+        site.WaitUntil(d => d.FindElements(By.CssSelector(".meterinfo-panel h3")).Any(h => h.Text == "Centrum"));
+        blockSearch.Clear();
+        blockSearch.SendKeys("Atlantis" + Keys.Enter);
+        site.WaitUntil(_ => blockSearch.GetAttribute("validationMessage") == "Inget område heter Atlantis");
 
         site.Open("/el/matarbyte/", By.Id("geogoogle-map"));
         site.WaitUntil(_ => Zones().Count == 6);

@@ -14,6 +14,7 @@ public class NeighborhoodsJobTests(SiteFixture site)
     {
         site.Open("/bostader/omraden/", By.CssSelector(".neighborhoodsearchblock input.search"));
         site.WaitUntil(d => d.FindElements(By.CssSelector(".area__container .area__link")).Select(a => a.Text).SequenceEqual(new[] { "Centrum", "Hamnen", "Norrby" }));
+        site.WaitUntil(d => d.FindElements(By.CssSelector("#neighborhoodMap img.standin-marker")).Count == 3);
 
         site.Driver.FindElement(By.CssSelector(".neighborhoodsearchblock input.search")).SendKeys("Norrbyvägen 1");
         site.WaitUntil(d => d.FindElements(By.CssSelector(".neighborhoodsearchblock li.searchresult")).Count == 2);

@@ -127,8 +127,8 @@ namespace Galtenix.Web.Client.Components.Blocks
             // on it.
             await _js.InvokeVoidAsync("maps.loadScript");
             
-            var apartmentsMapList = AptState.ViewModel.FilteredApartments;
-            // The map shows the apartments the filter lets through, as the list does.
+            var apartmentsMapList = AptState.ViewModel.PublishedApartments;
+            // The map always shows all published apartments, not the filtered ones.
             await _js.InvokeVoidAsync("maps.initMapAppartments", apartmentsMapList, "apartmentsmap", "SetSelectItem", "SetHoverItem", true);
 
             // Needed because async void work finishes outside Blazor's event handling, so the UI

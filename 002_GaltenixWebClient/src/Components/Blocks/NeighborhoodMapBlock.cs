@@ -58,6 +58,8 @@ namespace Galtenix.Web.Client.Components.Blocks
                     };
 
                     NeighborhoodsState.Set(neighborhoodsState);
+                    // The first render drew no map, as the list was still loading: it is drawn now.
+                    await jsRuntime.InvokeVoidAsync("maps.initMapMultiple", neighborhoodsState.Neighborhoods);
                 }
             }
         }

@@ -116,12 +116,13 @@ public class ObjektvisionBlock : ObjektvisionBlockBase
                     // and the map's full-height class. Switching the mode re-styles the whole row
                     // rather than building a different tree.
                     __builder.AddAttribute(42, "class", "row " + (ShowImageList ? "hidemap" : "showmap"));
-                    // The items have no key, so Blazor matches rendered cards to items by
-                    // position. When the filter changes, existing elements are reused in order
-                    // rather than by item.
+                    // Each card is keyed by its item's Id, so when the filter changes a card stays
+                    // with its own item (and the picture lazysizes has set) instead of being reused
+                    // by position.
                     foreach (global::Galtenix.Web.Shared.ViewModels.Properties.ObjektvisionItem apt in ObjektvisionState.ViewModel.FilteredObjektvisionItems)
                     {
                         __builder.OpenElement(43, "div");
+                        __builder.SetKey(apt.Id);
                         // The element id is built from the item Id, e.g. Id 42 gives
                         // "apartment-42". Ids must be unique across the list to keep these element
                         // ids distinct.

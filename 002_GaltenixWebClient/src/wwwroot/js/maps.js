@@ -135,40 +135,48 @@
         return instance;
     }
 
+    // The search of the zones by name from the meter change search field (#pac-input): Enter
+    // selects the first zone whose name holds the text; report hears how the search went.
+    function zoneSearch(elementId, report) {
+        const input = document.getElementById('pac-input');
+        if (!input || input.dataset.ready) {
+            return;
+        }
+        input.dataset.ready = 'true';
+        input.addEventListener('keydown', function (event) {
+            if (event.key !== 'Enter') {
+                return;
+            }
+            const current = instances[elementId];
+            const query = input.value.trim().toLowerCase();
+            if (!query) {
+                report({ placeName: '', clear: true, unknown: false }, input);
+                return;
+            }
+            let found = null;
+            current.map.data.forEach(function (feature) {
+                const name = (feature.getProperty('displayName') || feature.getProperty('name') || '').toLowerCase();
+                if (!found && name.indexOf(query) >= 0) {
+                    found = feature;
+                }
+            });
+            if (found) {
+                report({ placeName: input.value, clear: true, unknown: false }, input);
+                selectZone(current, found);
+            } else {
+                report({ placeName: input.value, clear: false, unknown: true }, input);
+            }
+        });
+    }
+
     // The meter change map: zones of one meter type, and a search of the zones by name from the
     // page's search field.
     window.metermaps = {
         initGeoMap: async function (dotNetRef, elementId, config, selectCallback) {
             const instance = await initZones(dotNetRef, elementId, config.server, config.zoom, config.lat, config.lon, selectCallback);
-            const input = document.getElementById('pac-input');
-            if (!instance || !input || input.dataset.ready) {
-                return;
+            if (instance) {
+                zoneSearch(elementId, function (status) { dotNetRef.invokeMethodAsync('SearchCallback', status); });
             }
-            input.dataset.ready = 'true';
-            input.addEventListener('keydown', function (event) {
-                if (event.key !== 'Enter') {
-                    return;
-                }
-                const current = instances[elementId];
-                const query = input.value.trim().toLowerCase();
-                if (!query) {
-                    dotNetRef.invokeMethodAsync('SearchCallback', { placeName: '', clear: true, unknown: false });
-                    return;
-                }
-                let found = null;
-                current.map.data.forEach(function (feature) {
-                    const name = (feature.getProperty('displayName') || feature.getProperty('name') || '').toLowerCase();
-                    if (!found && name.indexOf(query) >= 0) {
-                        found = feature;
-                    }
-                });
-                if (found) {
-                    dotNetRef.invokeMethodAsync('SearchCallback', { placeName: input.value, clear: true, unknown: false });
-                    selectZone(current, found);
-                } else {
-                    dotNetRef.invokeMethodAsync('SearchCallback', { placeName: input.value, clear: false, unknown: true });
-                }
-            });
         }
     };
 
@@ -406,8 +414,17 @@
 
         // Zones from GeoJSON, coloured by status (0 planned, 1 ongoing, 2 complete); a click on a
         // zone calls selectCallback with its properties.
-        initGeoMap: function (dotNetRef, elementId, config, selectCallback) {
-            return initZones(dotNetRef, elementId, config.url, config.zoom, config.lat, config.lng, selectCallback);
+        // The meter change block's map, with the same search of the zones; the search field itself
+        // tells of a name that no zone has.
+        initGeoMap: async function (dotNetRef, elementId, config, selectCallback) {
+            const instance = await initZones(dotNetRef, elementId, config.url, config.zoom, config.lat, config.lng, selectCallback);
+            if (instance) {
+                zoneSearch(elementId, function (status, input) {
+                    input.setCustomValidity(status.unknown ? 'Inget område heter ' + status.placeName : '');
+                    input.reportValidity();
+                });
+            }
+            return instance;
         },
 
         // Shows only the zones whose status is in the list.
