@@ -14,8 +14,7 @@ public static class SearchApi
 
     /// <summary>
     /// One searchable page (none behind a customer login): its title, plain text, section (company
-    /// pages lie under /foretag) and
-    /// subsection (the first segment of its path below the section).
+    /// pages lie under /foretag) and subsection (the first segment of its path below the section).
     /// </summary>
     public record SearchPage(string Url, string Title, string Text, string Section, string Subsection, JsonArray? Breadcrumbs);
 
