@@ -54,6 +54,15 @@ public class FormsJobTests(SiteFixture site)
         var folder = Directory.GetDirectories(site.SubmissionsFolder, "*-801-*").Single();
         Assert.Equal("Mätarställning 12345", File.ReadAllText(Path.Combine(folder, "matarstallning.txt")));
         Assert.Empty(site.ConsoleErrors());
+
+        // The optional station field left alone: the form posts without a station.
+        site.Open("/kontakt/", By.Id("namn")).SendKeys("Bo Ek");
+        site.Driver.FindElement(By.Id("meddelande")).SendKeys("Kärlet töms inte.");
+        site.Click(By.Id("villkor"));
+        site.Click(Submit);
+        site.WaitUntil(d => d.FindElements(By.ClassName("formblock__thanks")).Any(t => t.Text.Contains("Tack!")));
+        Assert.Equal("Bo Ek", (string?)Submission("801")["Fields"]!["namn"]);
+        Assert.Null(Submission("801")["Fields"]!["station"]);
     }
 
     [Fact]

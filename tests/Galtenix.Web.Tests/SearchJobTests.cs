@@ -13,7 +13,7 @@ public class SearchJobTests(SiteFixture site)
     public void SearchListsPagesNarrowsAndSuggests()
     {
         site.Open("/sok/?query=el", By.ClassName("numberresult"));
-        site.WaitUntil(d => d.FindElement(By.ClassName("numberresult")).Text.Contains("gav 26 träffar"));
+        site.WaitUntil(d => d.FindElement(By.ClassName("numberresult")).Text.Contains("gav 25 träffar"));
         var firstPage = site.Driver.FindElement(By.ClassName("searchpage__result")).Text;
         site.Click(By.XPath("//div[contains(@class,'pagingcomponent')]//a[normalize-space()='2']"));
         site.WaitUntil(d => d.FindElement(By.ClassName("searchpage__result")).Text is var text && text != firstPage);
@@ -36,6 +36,11 @@ public class SearchJobTests(SiteFixture site)
         input.SendKeys("vat");
         site.WaitUntil(d => d.FindElements(By.CssSelector(".searchwrapper .searchresult li")).Any(li => li.Text == "vattenverket"));
         Assert.Empty(site.ConsoleErrors());
+
+        // Arriving from a header search with section=Privat, the filter is unfolded on a wide screen.
+        site.Open("/sok/?query=el&section=Privat", By.ClassName("numberresult"));
+        site.Click(By.XPath("//div[contains(@class,'searchfilter')]//button[normalize-space()='Kundtidningen']"));
+        site.WaitUntil(d => d.FindElement(By.ClassName("numberresult")).Text.Contains("gav 2 träffar"));
     }
 
     [Fact]

@@ -6,8 +6,8 @@ using Galtenix.Web.Client.Components.Widgets.Search;
 namespace Galtenix.Web.Client.Pages;
 
 /// <summary>
-/// The site search: a heading band with the search field (filled with the query from the address),
-/// then the hits, facets and paging of the Search widget.
+/// The site search: a heading band with the search field, then the hits, facets and paging of the
+/// Search widget.
 /// </summary>
 public class SearchPage : SearchPageBase
 {

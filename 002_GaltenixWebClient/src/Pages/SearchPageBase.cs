@@ -35,6 +35,8 @@ namespace Galtenix.Web.Client.Pages
                 await SearchService.SetInitialState();
             }
 
+            await base.OnInitializedAsync();
+
             NameValueCollection queryString = HttpUtility.ParseQueryString(new Uri(NavigationManager.Uri).Query);
             var query = queryString["query"];
             var facet = queryString["section"];
@@ -57,9 +59,11 @@ namespace Galtenix.Web.Client.Pages
                 await SearchService.SetCurrentFacet(CurrentFacet, CurrentSubFacet, CurrentQuery);
             }
 
-            // The query is read before the page renders, so the search box shows it and, when the
-            // query string holds one, submits it once (DoSearch): that is the page's search.
-            await base.OnInitializedAsync();
+            // A search runs only when the query string holds a query.
+            if (!string.IsNullOrEmpty(CurrentQuery))
+            {
+                await SearchService.Search(CurrentQuery);
+            }
         }
 
         /// <summary>

@@ -145,8 +145,9 @@ namespace Galtenix.Web.Client.Components.Blocks.Forms
                 selectedStation = RecyclingStationState.ViewModel.CurrentStation;
             }
 
-            // A preselected station is the field's value, as if it had been chosen.
-            if (selectedStation != null)
+            // A preselected station is the field's value, as if it had been chosen. The shared
+            // state's blank starting station has no address and is not handed on.
+            if (!string.IsNullOrEmpty(selectedStation?.Address))
             {
                 await ValueChanged.InvokeAsync(Value = selectedStation.Address);
             }
