@@ -15,7 +15,7 @@ public class GarbageCollectionJobTests(SiteFixture site)
     {
         site.Open("/atervinning/oppettider/", By.CssSelector(".garbagecollectionsearchblock input"));
 
-        site.Driver.FindElement(By.CssSelector(".garbagecollectionsearchblock input")).SendKeys("storg");
+        site.Paste(site.Driver.FindElement(By.CssSelector(".garbagecollectionsearchblock input")), "storg");
         site.WaitUntil(_ => Block().FindElements(By.TagName("li")).Select(li => li.Text).SequenceEqual(new[] { "Storgatan 1, Staden", "Storgatan 3, Staden" }));
         site.Click(By.XPath("//*[contains(@class,'garbagecollectionsearchblock')]//li[normalize-space()='Storgatan 3, Staden']"));
 
@@ -29,7 +29,7 @@ public class GarbageCollectionJobTests(SiteFixture site)
 
         var input = site.Driver.FindElement(By.CssSelector(".garbagecollectionsearchblock input"));
         input.Clear();
-        input.SendKeys("okändgatan");
+        site.Paste(input, "okändgatan");
         site.WaitUntil(_ => Block().Text.Contains("Vi hittar ingen sophämtning på den adressen."));
         Assert.Empty(site.ConsoleErrors());
     }

@@ -121,6 +121,15 @@ public sealed class SiteFixture : IDisposable
     }
 
     /// <summary>
+    /// Enters the text in one input event, as a paste does. A search that asks the host at each
+    /// keystroke shows whichever reply comes last, which may be one to an earlier keystroke.
+    /// </summary>
+    public void Paste(IWebElement input, string text)
+    {
+        Driver.ExecuteScript("arguments[0].value = arguments[1]; arguments[0].dispatchEvent(new Event('input', { bubbles: true }));", input, text);
+    }
+
+    /// <summary>
     /// The text of the page's main element once it holds the given text.
     /// </summary>
     public string MainText(string contains)
