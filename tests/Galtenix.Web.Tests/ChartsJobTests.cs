@@ -26,11 +26,15 @@ public class ChartsJobTests(SiteFixture site)
 
         var legend = site.Driver.FindElement(By.Id("chart-legendchart501"));
         Assert.Equal(new[] { "Avfall", "Restflis", "Spillvärme" }, legend.FindElements(By.TagName("li")).Select(li => li.Text));
-        var second = legend.FindElements(By.TagName("li"))[1];
-        ((IJavaScriptExecutor)site.Driver).ExecuteScript("arguments[0].scrollIntoView({block: 'center'});", second);
-        new Actions(site.Driver).MoveToElement(second).Perform();
-        site.WaitUntil(d => Equals(1L, ((IJavaScriptExecutor)d).ExecuteScript(
-            "const active = Chart.getChart('chart501').getActiveElements(); return active.length === 1 ? active[0].index : -1;")));
+        var items = legend.FindElements(By.TagName("li"));
+        // Hovered anew on each look, in case the page's layout moved the item from under the pointer.
+        site.WaitUntil(d =>
+        {
+            ((IJavaScriptExecutor)d).ExecuteScript("arguments[0].scrollIntoView({block: 'center'});", items[1]);
+            new Actions(d).MoveToElement(items[0]).MoveToElement(items[1]).Perform();
+            return Equals(1L, ((IJavaScriptExecutor)d).ExecuteScript(
+                "const active = Chart.getChart('chart501').getActiveElements(); return active.length === 1 ? active[0].index : -1;"));
+        });
         Assert.Empty(site.ConsoleErrors());
     }
 }
