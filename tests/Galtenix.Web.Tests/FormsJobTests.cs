@@ -61,8 +61,9 @@ public class FormsJobTests(SiteFixture site)
         site.Click(By.Id("villkor"));
         site.Click(Submit);
         site.WaitUntil(d => d.FindElements(By.ClassName("formblock__thanks")).Any(t => t.Text.Contains("Tack!")));
-        Assert.Equal("Bo Ek", (string?)Submission("801")["Fields"]!["namn"]);
-        Assert.Null(Submission("801")["Fields"]!["station"]);
+        var withoutStation = Submission("801")["Fields"]!;
+        Assert.Equal("Bo Ek", (string?)withoutStation["namn"]);
+        Assert.Null(withoutStation["station"]);
     }
 
     [Fact]
