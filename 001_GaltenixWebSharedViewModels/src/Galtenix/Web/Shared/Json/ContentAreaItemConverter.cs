@@ -22,11 +22,14 @@ namespace Galtenix.Web.Shared.Json
         public override Galtenix.Web.Shared.Json.ContentArea.ContentAreaItem Read(ref Utf8JsonReader reader, Type typeToConvert, JsonSerializerOptions options)
         {
             var typeMap = _modelResolver.GetContentTypes();
-            foreach (var mapping in typeMap)
+            lock (TypeMap)
             {
-                if (!TypeMap.ContainsKey(mapping.Key))
+                foreach (var mapping in typeMap)
                 {
-                    TypeMap.Add(mapping.Key, mapping.Value);
+                    if (!TypeMap.ContainsKey(mapping.Key))
+                    {
+                        TypeMap.Add(mapping.Key, mapping.Value);
+                    }
                 }
             }
 
@@ -38,7 +41,14 @@ namespace Galtenix.Web.Shared.Json
                 // Last is base type.
                 string contentType = contentTypeObject.EnumerateArray().Last().GetString();
 
-                if (!string.IsNullOrEmpty(contentType) && TypeMap.TryGetValue(contentType, out var targetType))
+                Type targetType = null;
+                bool found;
+                lock (TypeMap)
+                {
+                    found = !string.IsNullOrEmpty(contentType) && TypeMap.TryGetValue(contentType, out targetType);
+                }
+
+                if (found)
                 {
                     var opt = new JsonSerializerOptions()
                     {
