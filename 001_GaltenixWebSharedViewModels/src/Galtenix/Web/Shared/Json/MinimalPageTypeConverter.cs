@@ -81,11 +81,14 @@ namespace Galtenix.Web.Shared.Json
             {
                 var typeMap = _modelResolver.GetTypeMap<PageBaseViewModel>();
 
-                foreach (var mapping in typeMap)
+                lock (TypeMap)
                 {
-                    if (!TypeMap.ContainsKey(mapping.Key))
+                    foreach (var mapping in typeMap)
                     {
-                        TypeMap.Add(mapping.Key, mapping.Value);
+                        if (!TypeMap.ContainsKey(mapping.Key))
+                        {
+                            TypeMap.Add(mapping.Key, mapping.Value);
+                        }
                     }
                 }
 
@@ -105,7 +108,14 @@ namespace Galtenix.Web.Shared.Json
                     // The last item in the contentType node is the base type.
                     var contentType = contentTypeObject.EnumerateArray().Last().GetString();
 
-                    if (!string.IsNullOrEmpty(contentType) && TypeMap.TryGetValue(contentType, out var targetType))
+                    Type targetType = null;
+                    bool hasType;
+                    lock (TypeMap)
+                    {
+                        hasType = !string.IsNullOrEmpty(contentType) && TypeMap.TryGetValue(contentType, out targetType);
+                    }
+
+                    if (hasType)
                     {
                         // Deserialize the target type as usual; its converters should kick in
                         var opt = CreateOptions();
