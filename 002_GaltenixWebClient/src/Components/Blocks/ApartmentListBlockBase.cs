@@ -15,7 +15,7 @@ namespace Galtenix.Web.Client.Components.Blocks
     /// Loads published apartments into the shared state once, then shows them as image list or map
     /// and handles tag dialogs and area links.
     /// </summary>
-    public class ApartmentListBlockBase : ComponentBase
+    public class ApartmentListBlockBase : ComponentBase, IDisposable
     {
         [Inject] protected ApartmentsStateContainerService AptState { get; set; }
 
@@ -84,6 +84,11 @@ namespace Galtenix.Web.Client.Components.Blocks
             StateHasChanged();
         }
 
+        void IDisposable.Dispose()
+        {
+            AptState.OnStateChange -= ApartmentStateChanged;
+        }
+
         protected override async Task OnParametersSetAsync()
         {
             if (ViewModel == null)
@@ -102,7 +107,18 @@ namespace Galtenix.Web.Client.Components.Blocks
             }
          
             // Initialize the slider
-            await _js.InvokeVoidAsync("slider.initSlider", "rent-slider");
+            _initSlider = true;
+        }
+
+        private bool _initSlider;
+
+        protected override async Task OnAfterRenderAsync(bool firstRender)
+        {
+            if (_initSlider)
+            {
+                _initSlider = false;
+                await _js.InvokeVoidAsync("slider.initSlider", "rent-slider");
+            }
         }
 
 
