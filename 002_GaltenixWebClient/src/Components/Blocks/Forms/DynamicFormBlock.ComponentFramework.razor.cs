@@ -340,7 +340,16 @@ namespace Galtenix.Web.Client.Components.Blocks.Forms
                         await jsRuntime.InvokeVoidAsync("formValidation.startBankIDApp", BankIDStatus.AutoStartToken);
                     }
                     
+                    var passStatus = BankIDStatus;
+
                     await Task.Delay(1000);
+
+                    // A reset or a new order during the pause replaces BankIDStatus; this loop
+                    // then stops and leaves the new state to its own loop.
+                    if (!ReferenceEquals(passStatus, BankIDStatus))
+                    {
+                        return;
+                    }
 
                     // Each pass awaits the next, so the handler that started the order stays
                     // pending until the loop ends.
