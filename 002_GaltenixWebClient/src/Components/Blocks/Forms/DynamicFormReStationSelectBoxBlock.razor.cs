@@ -121,9 +121,9 @@ namespace Galtenix.Web.Client.Components.Blocks.Forms
         /// The station list arrives after the first render, so the dropdown is empty at first and
         /// only fills once loading finishes.
         /// </summary>
-        protected override async void OnInitialized()
+        protected override async Task OnInitializedAsync()
         {
-            base.OnInitialized();
+            await base.OnInitializedAsync();
 
             // Load all station
             await StationService.LoadAll();
