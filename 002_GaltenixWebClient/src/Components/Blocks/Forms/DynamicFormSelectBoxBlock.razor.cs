@@ -57,8 +57,7 @@ namespace Galtenix.Web.Client.Components.Blocks.Forms
                 builder.AddMultipleAttributes(11, SetAttributes());
 
                 // The blank option is left out when the field is required, so the browser shows
-                // the first real option. Value still stays unset until the user changes the
-                // selection.
+                // the first real option. Value is then set to that option when parameters are set.
                 if (!ViewModel.Required)
                 {
                     builder.OpenElement(12, "option");
@@ -88,6 +87,22 @@ namespace Galtenix.Web.Client.Components.Blocks.Forms
                 builder.AddContent(17, ViewModel.ConditionDebug(FormModel));
                 builder.AddContent(18, ";");
                 builder.CloseElement();
+            }
+        }
+
+        /// <summary>
+        /// Send the first option as value when a required field has no value yet
+        /// </summary>
+        protected override async Task OnParametersSetAsync()
+        {
+            if (ViewModel.Required && string.IsNullOrEmpty(Value) && Visible && ViewModel.OptionCollection != null)
+            {
+                foreach (var option in ViewModel.OptionCollection)
+                {
+                    Value = Convert.ToString(option.Value);
+                    await ValueChanged.InvokeAsync(Value);
+                    break;
+                }
             }
         }
 
