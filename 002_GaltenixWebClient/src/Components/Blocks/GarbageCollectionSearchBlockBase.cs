@@ -43,10 +43,16 @@ namespace Galtenix.Web.Client.Components.Blocks
             else
             {
                 SearchTerm = e.Value.ToString()!;
+                var term = SearchTerm;
 
                 // The local shadows the field, so the field only changes after the no-hit flag is
                 // computed.
-                var results = await GarbagecollectionService.AutoComplete(SearchTerm);
+                var results = await GarbagecollectionService.AutoComplete(term);
+
+                if (SearchTerm != term)
+                {
+                    return;
+                }
 
                 ShowNoHitResult = false;
 
