@@ -46,7 +46,7 @@ namespace Galtenix.Web.Client.Components.Blocks
                     var linkHost = uri.Host;
                     var baseHost = new Uri(baseUrl).Host;
 
-                    if (linkHost.EndsWith(trustedDomain, StringComparison.OrdinalIgnoreCase) || linkHost.Equals(baseHost, StringComparison.OrdinalIgnoreCase))
+                    if (linkHost.Equals(trustedDomain, StringComparison.OrdinalIgnoreCase) || linkHost.EndsWith("." + trustedDomain, StringComparison.OrdinalIgnoreCase) || linkHost.Equals(baseHost, StringComparison.OrdinalIgnoreCase))
                     {
                         isExternal = false;
                     }
