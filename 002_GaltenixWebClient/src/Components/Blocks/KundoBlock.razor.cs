@@ -59,12 +59,12 @@ namespace Galtenix.Web.Client.Components.Blocks
                         builder.AddAttribute(25, "ChildContent", (RenderFragment)(content =>
                         {
                             content.OpenElement(26, "p");
-                            content.AddContent(27, (MarkupString)question.Text);
+                            content.AddContent(27, question.Text);
                             content.CloseElement();
                             content.AddMarkupContent(28, "\n                            ");
                             content.OpenElement(29, "p");
                             content.OpenElement(30, "b");
-                            content.AddContent(31, (MarkupString)question.Answer);
+                            content.AddContent(31, question.Answer);
                             content.CloseElement();
                             content.CloseElement();
                             content.AddMarkupContent(32, "\n                            ");
