@@ -12,6 +12,7 @@ namespace Galtenix.Web.Client.Components.Blocks
             builder.OpenElement(2, "h2");
             builder.AddContent(3, string.IsNullOrEmpty(ViewModel.Header) ? "Senaste frågorna från våra kunder" : ViewModel.Header);
             builder.CloseElement();
+            if (Questions != null)
             foreach (var question in Questions)
             {
                 builder.OpenElement(4, "div");
