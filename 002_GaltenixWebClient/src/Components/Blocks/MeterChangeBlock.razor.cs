@@ -15,7 +15,7 @@ using Galtenix.Web.Shared.ViewModels.Blocks;
 
 namespace Galtenix.Web.Client.Components.Blocks
 {
-    public class MeterChangeBlock : ComponentBase
+    public class MeterChangeBlock : ComponentBase, IDisposable
     {
         /// <summary>
         /// Reference the script keeps for calling SetSelectItem; it is created once, on the first
@@ -264,6 +264,11 @@ namespace Galtenix.Web.Client.Components.Blocks
                     await jsRuntime.InvokeVoidAsync("maps.initGeoMap", new object[] { dotNetHelper, "geogoogle-map", api, "SetSelectItem" });
             }
             await base.OnAfterRenderAsync(firstRender);
+        }
+
+        public void Dispose()
+        {
+            dotNetHelper?.Dispose();
         }
         /// <summary>
         /// Shape of the zone object received from the script. Each totalX counts the meters of one
