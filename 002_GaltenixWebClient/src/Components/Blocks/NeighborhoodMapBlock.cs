@@ -23,6 +23,7 @@ namespace Galtenix.Web.Client.Components.Blocks
         [Parameter] public NeighborhoodMapBlockViewModel ViewModel { get; set; } = null!;
         [Parameter] public NeighborhoodMapBlockViewEnum MapView { get; set; } = NeighborhoodMapBlockViewEnum.Png;
         public int ActivePin { get; set; } = 0;
+        private DotNetObjectReference<NeighborhoodMapGuiHelper>? _helperReference;
 
         protected override async Task OnInitializedAsync()
         {
@@ -77,7 +78,8 @@ namespace Galtenix.Web.Client.Components.Blocks
                 var neighborhoods = NeighborhoodsState.ViewModel.Neighborhoods;
                 // Registers a helper so the script can call UIUpdate with the clicked pin; it must
                 // happen before the map is built.
-                await jsRuntime.InvokeAsync<object>("maps.neighborhoodMapGuiHelperInstanceUpdate", DotNetObjectReference.Create(new NeighborhoodMapGuiHelper(this)));
+                _helperReference = DotNetObjectReference.Create(new NeighborhoodMapGuiHelper(this));
+                await jsRuntime.InvokeAsync<object>("maps.neighborhoodMapGuiHelperInstanceUpdate", _helperReference);
                 await jsRuntime.InvokeVoidAsync("maps.initMapMultiple", neighborhoods);
             }
         }
@@ -122,6 +124,7 @@ namespace Galtenix.Web.Client.Components.Blocks
         public void Dispose()
         {
             resizeListener.OnResized -= ResizeListener_OnResized;
+            _helperReference?.Dispose();
         }
     }
 
