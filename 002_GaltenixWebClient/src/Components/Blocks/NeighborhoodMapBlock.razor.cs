@@ -57,7 +57,7 @@ namespace Galtenix.Web.Client.Components.Blocks
                 // Panels are hidden rather than left out, so the map element stays in the DOM
                 // while the list is shown. Blazor omits the hidden attribute when the value is
                 // false.
-                mobileBuilder.AddAttribute(23, "hidden", MapView != NeighborhoodMapBlockViewEnum.List);
+                mobileBuilder.AddAttribute(23, "hidden", MapView == NeighborhoodMapBlockViewEnum.Map);
                 mobileBuilder.AddMarkupContent(24, "<h2>Områden A-Ö</h2>");
                 // While Loading is true, no links are built and only the heading shows.
                 if (!NeighborhoodsState.ViewModel.Loading)
