@@ -18,6 +18,7 @@ namespace Galtenix.Web.Client.Components.Blocks
             set
             {
                 searchterm = value;
+                _searchVersion++;
                 if (string.IsNullOrEmpty(searchterm))
                 {
                     results.Clear();
@@ -32,25 +33,30 @@ namespace Galtenix.Web.Client.Components.Blocks
             }
         }
         string _lastSearchTerm = string.Empty;
+        private int _searchVersion;
         protected bool ShowNoHitResult = false;
         public string SelectedArea = string.Empty;
         public string Test { get; set; }
 
         protected async Task SearchAddressAsync()
         {
+            var version = ++_searchVersion;
+            var term = searchterm;
             StateHasChanged();
             ClearActiveArea();
-            var addresses = await _apiService.GetAddressSearch(searchterm);
+            var addresses = await _apiService.GetAddressSearch(term);
+            if (version != _searchVersion)
+                return;
             if (addresses == null || addresses.Length == 0)
             {
                 results.Clear();
                 ShowNoHitResult = true;
-                _lastSearchTerm = searchterm;
+                _lastSearchTerm = term;
                 StateHasChanged();
             }
             else
             {
-                results.Clear();
+                var newResults = new List<AddressWithArea>();
                 foreach (var searchItem in addresses)
                 {
                     var result = new AddressWithArea
@@ -60,15 +66,19 @@ namespace Galtenix.Web.Client.Components.Blocks
                         Postarea = searchItem.Postarea
                     };
                     var areaResult = await _apiService.GetAreaMemberships(result.Postcode);
+                    if (version != _searchVersion)
+                        return;
                     if (areaResult != null && areaResult.Length > 0)
                     {
                         result.Area = areaResult[0].Area;
                         result.Color = areaResult[0].Color;
                         result.PostareaInGaltenix = true;
                     }
-                    results.Add(result);
+                    newResults.Add(result);
                 }
-                _lastSearchTerm = searchterm;
+                results.Clear();
+                results.AddRange(newResults);
+                _lastSearchTerm = term;
             }
             StateHasChanged();
         }
