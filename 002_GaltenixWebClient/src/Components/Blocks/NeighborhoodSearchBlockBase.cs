@@ -27,8 +27,8 @@ namespace Galtenix.Web.Client.Components.Blocks
         }
 
         /// <summary>
-        /// async void event handler; each keystroke sends a request and a slower earlier reply can
-        /// overwrite a later one.
+        /// async void event handler; each keystroke sends a request and a reply for text that has
+        /// since changed is ignored.
         /// </summary>
         public async void OnInput(ChangeEventArgs e)
         {
@@ -41,15 +41,20 @@ namespace Galtenix.Web.Client.Components.Blocks
             else
             {
                 SearchTerm = e.Value.ToString()!;
+                var term = SearchTerm;
 
-                var response = await RequestService.GetAsync<List<AddressWithArea>>($"api/neighborhood/autocomplete/{SearchTerm}", false, JsonOptionsMode.None, false);
+                var response = await RequestService.GetAsync<List<AddressWithArea>>($"api/neighborhood/autocomplete/{Uri.EscapeDataString(term)}", false, JsonOptionsMode.None, false);
+                if (term != SearchTerm)
+                {
+                    return;
+                }
 
                 // Reading Model assumes the response itself is not null.
                 results = response.Model;
+                ShowNoHitResult = false;
                 if (results == null || !results.Any())
                 {
-                    // The no-hit flag is only set here and reset by ClearSearch, so it persists
-                    // after later hits.
+                    // The no-hit flag is set here and cleared before each new result is applied.
                     ShowNoHitResult = true;
                 }
                 else if(results.Select(x=>x.Area).Distinct().Count() == 1) //if all results have same neighborhood link to neighborhood
