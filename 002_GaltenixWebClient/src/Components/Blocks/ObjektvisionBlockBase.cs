@@ -5,6 +5,7 @@
  * loads the map script and hands the state's places to script, and hover events highlight the
  * matching marker.
  */
+using System;
 using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;
 using Galtenix.Web.Client.Extensions;
@@ -13,7 +14,7 @@ using Galtenix.Web.Shared.ViewModels.Blocks;
 
 namespace Galtenix.Web.Client.Components.Blocks;
 
-public class ObjektvisionBlockBase : ComponentBase
+public class ObjektvisionBlockBase : ComponentBase, IDisposable
 {
     [Inject]
     public ObjektvisionStateContainerService ObjektvisionState { get; set; } = default!;
@@ -36,6 +37,11 @@ public class ObjektvisionBlockBase : ComponentBase
         {
             StateHasChanged();
         }
+    }
+
+    public void Dispose()
+    {
+        ObjektvisionState.OnStateChange -= StateChanged;
     }
 
     [Inject]
