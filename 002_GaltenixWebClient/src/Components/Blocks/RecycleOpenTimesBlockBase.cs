@@ -3,6 +3,7 @@
  * container's change event and asks the service to load, and each change re-renders only in
  * WebAssembly.
  */
+using System;
 using Microsoft.AspNetCore.Components;
 using Galtenix.Web.Client.Extensions;
 using Galtenix.Web.Client.Services;
@@ -10,7 +11,7 @@ using Galtenix.Web.Shared.ViewModels.Blocks;
 
 namespace Galtenix.Web.Client.Components.Blocks;
 
-public class RecycleOpenTimesBlockBase : ComponentBase
+public class RecycleOpenTimesBlockBase : ComponentBase, IDisposable
 {
     [Parameter]
     public RecycleOpenTimesBlockViewModel? ViewModel { get; set; }
@@ -26,6 +27,11 @@ public class RecycleOpenTimesBlockBase : ComponentBase
         OpenTimesState.OnStateChange += StateChanged;
         await OpenTimesService.Load();
         await base.OnInitializedAsync();
+    }
+
+    public void Dispose()
+    {
+        OpenTimesState.OnStateChange -= StateChanged;
     }
 
     private void StateChanged()
