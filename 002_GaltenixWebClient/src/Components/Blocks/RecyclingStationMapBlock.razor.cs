@@ -260,7 +260,7 @@ namespace Galtenix.Web.Client.Components.Blocks
                             unmatched.OpenElement(105, "a");
                             // Hovering a row highlights the matching marker through the JS `maps`
                             // module, and leaving the row resets all icons.
-                            unmatched.AddAttribute(106, "onmouseover", "maps.selectMarkerById(" + station.Id + ", true, false);");
+                            unmatched.AddAttribute(106, "onmouseover", "maps.selectMarkerById('" + station.Id + "', true, false);");
                             unmatched.AddAttribute(107, "onmouseout", "maps.resetActiveIcons();");
                             unmatched.AddAttribute(108, "href", GetStationUrl(station));
                             unmatched.OpenElement(109, "div");
@@ -362,6 +362,7 @@ namespace Galtenix.Web.Client.Components.Blocks
                     RecyclingStationState.SetObject(null);                    
                 }
 
+                dotNetHelper?.Dispose();
                 dotNetHelper = DotNetObjectReference.Create(this);
                 _tabChanged = false;
 
@@ -440,7 +441,7 @@ namespace Galtenix.Web.Client.Components.Blocks
         /// Clearing reloads from the service with force set, rather than just resetting the filter,
         /// and the reload also sets `filteredLocations` back to the full list.
         /// </summary>
-        private async void DoClear()
+        private async Task DoClear()
         {
             await GetLocations(true);
             this.StateHasChanged();
@@ -501,6 +502,7 @@ namespace Galtenix.Web.Client.Components.Blocks
         {
             NavManager.LocationChanged -= LocationChanged;
             RecyclingStationState.OnStateChange -= OnStateChange;
+            dotNetHelper?.Dispose();
         }
 
         /// <summary>
