@@ -9,6 +9,8 @@ namespace Galtenix.Web.Client.Components.Blocks
 {
     public class SlideshowBlock : SlideShowBlockBase
     {
+        private string _carouselId;
+
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
             builder.OpenElement(0, "div");
@@ -29,7 +31,7 @@ namespace Galtenix.Web.Client.Components.Blocks
                 builder.AddAttribute(9, "Images", ViewModel.ImagesList);
                 builder.AddAttribute(10, "SlideItems", ViewModel.SlideShowItems);
                 // The id comes from GetId on SlideShowBlockBase.
-                builder.AddAttribute(11, "Id", GetId());
+                builder.AddAttribute(11, "Id", _carouselId ??= GetId());
                 builder.CloseComponent();
             }
 
