@@ -350,7 +350,7 @@ public class MySortingCart : ComponentBase, IDisposable
         var remove = new CartItem(id.Id, id.CategoryId);
         // The marker is dropped before the state deletion. That way, the re-render triggered by
         // the state change no longer gives any row with this id and category the "removing" class.
-        removingItems.Remove(remove);
+        removingItems.Remove(new CartItem(id.Id, id.CategoryName));
         await MySortingState.DeleteItem(remove);
     }
 
