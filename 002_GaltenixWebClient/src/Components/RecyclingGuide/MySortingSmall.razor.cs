@@ -10,7 +10,7 @@ namespace Galtenix.Web.Client.Components.RecyclingGuide;
 /// Toggle button that marks a recycle item for the visitor's personal sorting list and shows its
 /// saved state through the "active" class.
 /// </summary>
-public class MySortingSmall : ComponentBase
+public class MySortingSmall : ComponentBase, IDisposable
 {
     [Parameter]
     public RecycleItem ResultItem { get; set; } = null!;
@@ -52,8 +52,9 @@ public class MySortingSmall : ComponentBase
             return item.RecycleItemEquals(ResultItem);
         }) == true;
 
-        // Subscribes again on each parameter set and is never unsubscribed here, so a component
-        // whose parameters change repeatedly gets the handler added more than once.
+        // Removes any earlier subscription before adding it, so the handler is registered only once
+        // however often the parameters change; it is removed again on dispose.
+        MySortingState.OnStateChange -= MySortingStateStateChanged;
         MySortingState.OnStateChange += MySortingStateStateChanged;
         
         await base.OnParametersSetAsync();
@@ -65,6 +66,11 @@ public class MySortingSmall : ComponentBase
     private void MySortingStateStateChanged()
     {
         StateHasChanged();
+    }
+
+    void IDisposable.Dispose()
+    {
+        MySortingState.OnStateChange -= MySortingStateStateChanged;
     }
 
     /// <summary>
