@@ -13,7 +13,7 @@ namespace Galtenix.Web.Client.Components.RecyclingGuide;
 /// Renders the container lists and symbol lists for one area map and hands the containers to the
 /// "recycleareamap" script after each render.
 /// </summary>
-public class RecyclingGuideAreaMap : ComponentBase
+public class RecyclingGuideAreaMap : ComponentBase, IDisposable
 {
     [Parameter] public bool? IsBlock { get; set; }
 
@@ -167,8 +167,7 @@ public class RecyclingGuideAreaMap : ComponentBase
     protected override async Task OnInitializedAsync()
     {
         await base.OnInitializedAsync();
-        // Re-renders when the shared guide state changes; there is no matching unsubscribe in this
-        // class.
+        // Re-renders when the shared guide state changes; the handler is removed on dispose.
         RecyclingGuideState.OnStateChange += OnStateChange;
     }
 
@@ -187,5 +186,10 @@ public class RecyclingGuideAreaMap : ComponentBase
     {
         // Re-renders only when the shared check reports a WebAssembly request.
         if (InfrastructureExtensions.WasmRequest()) StateHasChanged();
+    }
+
+    void IDisposable.Dispose()
+    {
+        RecyclingGuideState.OnStateChange -= OnStateChange;
     }
 }
