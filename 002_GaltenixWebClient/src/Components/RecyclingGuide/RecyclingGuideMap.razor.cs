@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Components;
@@ -14,7 +15,7 @@ namespace Galtenix.Web.Client.Components.RecyclingGuide
     /// Map of drop-off locations. The location list is fetched once per component instance and
     /// reused by initialization, first render and marker clicks.
     /// </summary>
-    public class RecyclingGuideMap : ComponentBase
+    public class RecyclingGuideMap : ComponentBase, IDisposable
     {
         private DotNetObjectReference<RecyclingGuideMap> dotNetHelper;
         private RecyclingGuideMapLocation ActiveMarker;
@@ -70,7 +71,7 @@ namespace Galtenix.Web.Client.Components.RecyclingGuide
 
         protected override async Task OnInitializedAsync()
         {
-            // The handler is attached with += and this class never detaches it.
+            // The handler is attached with += and detached in Dispose.
             RecyclingGuideState.OnStateChange += OnStateChange;
 
             await GetLocations();
@@ -132,6 +133,12 @@ namespace Galtenix.Web.Client.Components.RecyclingGuide
             {
                 StateHasChanged();
             }
+        }
+
+        public void Dispose()
+        {
+            RecyclingGuideState.OnStateChange -= OnStateChange;
+            dotNetHelper?.Dispose();
         }
     }
 }
