@@ -78,9 +78,9 @@ namespace Galtenix.Web.Client.Components.RecyclingGuide
             builder.AddAttribute(29, "class", "sortas-text");
             builder.AddContent(30, ResultItem.SortAs?.SortTypeName);
             builder.CloseElement();
-            // SortPlaces is used here without a null check, unlike IsSortable, so a null list
-            // throws at this point.
-            if (ResultItem.SortPlaces.Any())
+            // SortPlaces is checked for null here, as in IsSortable, so a null list renders no
+            // places.
+            if (ResultItem.SortPlaces != null && ResultItem.SortPlaces.Any())
             {
                 builder.OpenElement(31, "div");
                 builder.AddAttribute(32, "class", "collapsedhided");
