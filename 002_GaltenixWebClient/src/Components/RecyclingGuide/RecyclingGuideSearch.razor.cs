@@ -3,6 +3,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.Extensions.Http;
+using System;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -19,7 +20,7 @@ namespace Galtenix.Web.Client.Components.RecyclingGuide
     /// Search page body. Narrow viewports show either the map tabs or the result list, toggled by
     /// ShowMap, while wide viewports show the list and the map side by side.
     /// </summary>
-    public class RecyclingGuideSearch:ComponentBase
+    public class RecyclingGuideSearch:ComponentBase, IDisposable
     {
         [Parameter] public RecyclingGuideResultPageViewModel ViewModel { get; set; }
         [Parameter] public EventCallback<bool> ShowCart { get; set; }
@@ -74,8 +75,8 @@ namespace Galtenix.Web.Client.Components.RecyclingGuide
                     matched.OpenElement(15, "div");
                     matched.AddAttribute(16, "class", "row no-margin");
                     matched.OpenComponent<RecyclingGuideTabs>(17);
-                    // AreaMapsContentArea is the field initialised to an empty view model, not the
-                    // collection on ViewModel that OnInitializedAsync reads the headings from.
+                    // AreaMapsContentArea holds the first block of the collection on ViewModel that
+                    // OnInitializedAsync reads the headings from.
                     matched.AddAttribute(18, "AreaMapsViewModel", AreaMapsContentArea);
                     matched.AddAttribute(19, "TvetaHeading", TvetaHeading);
                     matched.AddAttribute(20, "ReturenHeading", ReturenHeading);
@@ -283,14 +284,23 @@ namespace Galtenix.Web.Client.Components.RecyclingGuide
         }
 
         /// <summary>
-        /// Headings come from the first area-maps block. First() throws if the collection is
-        /// non-null but empty.
+        /// Headings come from the first area-maps block, when the collection has one.
         /// </summary>
         protected override async Task OnInitializedAsync()
         {
-            if(ViewModel?.AreaMapsContentArea != null) 
+            if(ViewModel?.AreaMapsContentArea != null && ViewModel.AreaMapsContentArea.Any()) 
             {
                 var areaMaps = ViewModel.AreaMapsContentArea.ToList().First();
+                AreaMapsContentArea = new RecycleCentralAreaMapsBlockViewModel
+                {
+                    Title = areaMaps.Title,
+                    MapReturenText = areaMaps.MapReturenText,
+                    MapTvetaText = areaMaps.MapTvetaText,
+                    ShowContainersText = areaMaps.ShowContainersText,
+                    SearchReturenText = areaMaps.SearchReturenText,
+                    SearchTvetaText = areaMaps.SearchTvetaText,
+                    SearchText = areaMaps.SearchText
+                };
                 ReturenHeading = areaMaps.MapReturenText ;
                 TvetaHeading = areaMaps.MapTvetaText;
             }
@@ -321,6 +331,12 @@ namespace Galtenix.Web.Client.Components.RecyclingGuide
                 StateHasChanged();
         }
 
+        public void Dispose()
+        {
+            if (RecyclingGuideState != null)
+                RecyclingGuideState.OnStateChange -= OnStateChange;
+        }
+
         protected async Task SetShowCart()
         {
             await ShowCart.InvokeAsync(true);
@@ -345,12 +361,20 @@ namespace Galtenix.Web.Client.Components.RecyclingGuide
         }
         protected RecycleCentralAreaMapsBlockViewModel AreaMapsContentArea = new RecycleCentralAreaMapsBlockViewModel();
         /// <summary>
-        /// async void: Search exceptions are not observed by the caller, and the EventCallback
-        /// cannot await completion.
+        /// async void: the EventCallback cannot await completion, so Search exceptions are
+        /// caught here and the loading flag is cleared.
         /// </summary>
         public async void DoSearch(string searchTerm)
         {
-            await RecyclingGuideService.Search(searchTerm, true);
+            try
+            {
+                await RecyclingGuideService.Search(searchTerm, true);
+            }
+            catch (Exception)
+            {
+                if (RecyclingGuideState?.ViewModel != null)
+                    RecyclingGuideState.Set(RecyclingGuideState.ViewModel with { Loading = false });
+            }
         }
     }
 }
