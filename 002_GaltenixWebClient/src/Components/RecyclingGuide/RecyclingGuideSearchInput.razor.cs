@@ -1,6 +1,7 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
@@ -9,7 +10,7 @@ using Galtenix.Web.Client.Services;
 
 namespace Galtenix.Web.Client.Components.RecyclingGuide
 {
-    public class RecyclingGuideSearchInput:ComponentBase
+    public class RecyclingGuideSearchInput:ComponentBase, IDisposable
     {
         [Parameter] public EventCallback<string> OnSubmit { get; set; }
         [Parameter] public string InitialQuery { get; set; }
@@ -111,6 +112,14 @@ namespace Galtenix.Web.Client.Components.RecyclingGuide
             StateHasChanged();
         }
 
+        public void Dispose()
+        {
+            if (OfflineState != null)
+            {
+                OfflineState.OnStateChange -= OfflineStateChanged;
+            }
+        }
+
         public async Task OnKeyDown(KeyboardEventArgs e)
         {
             // Matches by physical key code, so both the main Enter key and the keypad Enter
@@ -142,6 +151,7 @@ namespace Galtenix.Web.Client.Components.RecyclingGuide
                 // Suggestions are the first three distinct names from the results, in result
                 // order. When there are no hits, the previous suggestions are kept.
                 autocompleteResult = RecyclingGuideState.ViewModel.SearchResult.Select(x => x.Name).Distinct().Take(3).ToList();
+                StateHasChanged();
             }
 
         }
