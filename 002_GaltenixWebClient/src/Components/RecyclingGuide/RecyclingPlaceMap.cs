@@ -25,7 +25,7 @@ using Galtenix.Web.Shared.ViewModels.RecyclingGuide;
 
 namespace Galtenix.Web.Client.Components.RecyclingGuide;
 
-public class RecyclingPlaceMap : ComponentBase
+public class RecyclingPlaceMap : ComponentBase, IDisposable
 {
     /// <summary>
     /// None selects the map-and-legend layout and disables type filtering; any other value is
@@ -487,6 +487,7 @@ public class RecyclingPlaceMap : ComponentBase
             _tabChanged = false;
             var locations = await GetLocations(forceRender);
             // A fresh reference per initialization goes with the new map instance.
+            dotNetHelper?.Dispose();
             dotNetHelper = DotNetObjectReference.Create(this);
             if (InfrastructureExtensions.WasmRequest())
             {
@@ -547,5 +548,11 @@ public class RecyclingPlaceMap : ComponentBase
         {
             StateHasChanged();
         }
+    }
+
+    public void Dispose()
+    {
+        RecyclingGuideState.OnStateChange -= OnStateChange;
+        dotNetHelper?.Dispose();
     }
 }
