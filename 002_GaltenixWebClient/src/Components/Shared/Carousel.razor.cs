@@ -85,9 +85,9 @@ namespace Galtenix.Web.Client.Components.Shared
                             builder.CloseElement();
                         }
 
-                        // The content block needs both a non-empty title and a non-empty ToString
+                        // The content block needs a non-empty title or a non-empty ToString
                         // result of Text, and a null Text counts as empty.
-                        if (!string.IsNullOrEmpty(slide.Title) && !string.IsNullOrEmpty(slide.Text?.ToString()))
+                        if (!string.IsNullOrEmpty(slide.Title) || !string.IsNullOrEmpty(slide.Text?.ToString()))
                         {
                             builder.OpenElement(25, "div");
                             builder.AddAttribute(26, "class", "content");
@@ -103,9 +103,12 @@ namespace Galtenix.Web.Client.Components.Shared
 
                             // The rich text is rendered by XHtmlStringComponent, which receives
                             // slide.Text through its ViewModel parameter.
-                            builder.OpenComponent<XHtmlStringComponent>(29);
-                            builder.AddAttribute(30, "ViewModel", slide.Text);
-                            builder.CloseComponent();
+                            if (!string.IsNullOrEmpty(slide.Text?.ToString()))
+                            {
+                                builder.OpenComponent<XHtmlStringComponent>(29);
+                                builder.AddAttribute(30, "ViewModel", slide.Text);
+                                builder.CloseComponent();
+                            }
                             builder.CloseElement();
                         }
 
