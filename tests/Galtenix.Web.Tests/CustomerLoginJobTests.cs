@@ -12,7 +12,7 @@ public class CustomerLoginJobTests(SiteFixture site)
 {
     private void LogIn(string password)
     {
-        site.WaitFor(By.CssSelector(".dialog-container input[type='text']")).SendKeys(password);
+        site.WaitFor(By.CssSelector(".dialog-container input[type='password']")).SendKeys(password);
         site.Click(By.XPath("//button[normalize-space()='Logga in']"));
     }
 

@@ -133,7 +133,7 @@ public class CustomerLogin : ComponentBase
         builder.AddAttribute(49, "class", "form-group");
         builder.AddMarkupContent(50, "<label>Lösenord</label>\n");
         builder.OpenElement(51, "input");
-        builder.AddAttribute(52, "type", "text");
+        builder.AddAttribute(52, "type", "password");
         builder.AddAttribute(53, "class", "form-control formfield-text");
         builder.AddAttribute(54, "placeholder", "");
         builder.AddAttribute(55, "value", BindConverter.FormatValue(password));
