@@ -143,7 +143,7 @@ namespace Galtenix.Web.Client.Components.Shared
 					foreach (var subSubItem in subItem.Children)
 					{
 						builder.OpenElement(58, "li");
-						builder.AddAttribute(59, "aria-current", GetActive(pageItem));
+						builder.AddAttribute(59, "aria-current", GetActive(subSubItem));
 						builder.OpenComponent<NavLink>(60);
 						builder.AddAttribute(61, "href", subSubItem.Url);
 						builder.AddAttribute(62, "ChildContent", (RenderFragment)(content => content.AddContent(63, subSubItem.PageName)));
