@@ -13,7 +13,7 @@ namespace Galtenix.Web.Client.Components.Shared;
 /// Shows a top banner while the offline state says the visitor is offline, and on start-up
 /// refreshes offline content for visitors who have consented to it.
 /// </summary>
-public class OfflineBanner : ComponentBase
+public class OfflineBanner : ComponentBase, IDisposable
 {
     protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
     {
@@ -87,6 +87,11 @@ public class OfflineBanner : ComponentBase
     private void OfflineStateChange()
     {
         StateHasChanged();
+    }
+
+    public void Dispose()
+    {
+        OfflineState.OnStateChange -= OfflineStateChange;
     }
 
     protected override bool ShouldRender()
