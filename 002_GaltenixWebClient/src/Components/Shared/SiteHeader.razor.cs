@@ -114,7 +114,7 @@ namespace Galtenix.Web.Client.Components.Shared
 
             var section = State.ViewModel.IsCompanyActive ? "Företag" : "Privat";
 
-            navManager.NavigateTo($"{searchPage}?query={searchTerm}&section={section}");
+            navManager.NavigateTo($"{searchPage}?query={Uri.EscapeDataString(searchTerm)}&section={section}");
             await ToggleSearch();
         }
 
