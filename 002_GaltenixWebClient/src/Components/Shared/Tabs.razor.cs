@@ -121,15 +121,15 @@ public class Tabs: ComponentBase
         return "tab-active";
     }
 
-    private void ActivatePage(Tab page)
+    private async Task ActivatePage(Tab page)
     {
         // Clicks on disabled tabs are ignored and raise no OnTabChanged event.
         if (page.Enabled)
         {
             ActivePage = page;
-            // The callback is not awaited, so the change event may still be running when the click
-            // handler returns.
-            OnTabChanged.InvokeAsync(page);
+            // The callback is awaited, so the click handler completes only after the change event has
+            // finished.
+            await OnTabChanged.InvokeAsync(page);
         }
     }
 }
