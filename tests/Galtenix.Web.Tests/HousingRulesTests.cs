@@ -66,7 +66,7 @@ public class HousingRulesTests
         filter.Rooms(3, false);
         filter.RentMin("5000");
         filter.Area("Norrby", true);
-        Assert.Equal("B", Shown(state));
+        Assert.Equal("AB", Shown(state));
         filter.Area("Centrum", true);
         filter.RentMin("7000");
         Assert.Equal("C", Shown(state));

@@ -18,7 +18,7 @@ namespace Galtenix.Web.Client.Components.Widgets.Apartments
     /// Holds the visitor's filter choices and pushes the matching apartments into the shared state
     /// container, which every subscribed component then re-renders from.
     /// </summary>
-    public class ApartmentFilterBase : ComponentBase
+    public class ApartmentFilterBase : ComponentBase, IDisposable
     {
         [Parameter]
         public ApartmentListBlockViewModel ViewModel { get; set; }
@@ -75,6 +75,11 @@ namespace Galtenix.Web.Client.Components.Widgets.Apartments
         private void ApartmentStateChanged()
         {
             StateHasChanged();
+        }
+
+        public void Dispose()
+        {
+            ApartmentsState.OnStateChange -= ApartmentStateChanged;
         }
 
         protected void UpdateFilterMin(ChangeEventArgs e)
@@ -191,7 +196,7 @@ namespace Galtenix.Web.Client.Components.Widgets.Apartments
 
             // Each step narrows the previous sequence, so the filters combine with AND. A minimum
             // at or below the lowest known rent is skipped because it would exclude nothing.
-            if (filter.RentMin > 0 && filter.RentMin >= ApartmentsState.ViewModel.RentMin)
+            if (filter.RentMin > 0 && filter.RentMin > ApartmentsState.ViewModel.RentMin)
             {
                 // Starts again from all published apartments rather than the running sequence; it
                 // is the first filter, so the result is the same.
