@@ -60,6 +60,7 @@ namespace Galtenix.Web.Client.Components.Widgets.Objektvision
 				builder.AddMultipleAttributes(14, AllObjektvisionTypesChecked());
 				builder.AddAttribute(15, "onchange", EventCallback.Factory.Create<ChangeEventArgs>(this,
 					(Action<ChangeEventArgs>)(e => { _ = ObjektvisionTypesCBClickedAsync(string.Empty, e.Value!); })));
+				builder.SetUpdatesAttributeName("checked");
 				builder.AddAttribute(16, "value", "all");
 				builder.CloseElement();
 				builder.AddMarkupContent(17, "\n");
@@ -86,7 +87,7 @@ namespace Galtenix.Web.Client.Components.Widgets.Objektvision
 					builder.AddAttribute(25, "type", "checkbox");
 					builder.AddAttribute(26, "checked", filter.ObjektvisionTypes.Contains(objTypes));
 					builder.AddAttribute(27, "onchange", EventCallback.Factory.Create<ChangeEventArgs>(this,
-						(Action<ChangeEventArgs>)(e => { _ = ObjektvisionTypesCBClickedAsync(objTypes, e.Value!); })));
+						(Func<ChangeEventArgs, Task>)(async e => { await ObjektvisionTypesCBClickedAsync(objTypes, e.Value!); })));
 					// The id is built from the type key so that the label's "for" attribute points
 					// at this checkbox.
 					builder.AddAttribute(28, "id", "objTypes-" + objTypes);
