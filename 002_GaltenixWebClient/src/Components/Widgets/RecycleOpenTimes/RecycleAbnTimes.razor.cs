@@ -202,11 +202,11 @@ namespace Galtenix.Web.Client.Components.Widgets.RecycleOpenTimes
         {
             var CombinedAbnDays = new List<CombinedAbnDay>();
 
-            // If the first list is null the whole chain yields null and no rows are built, even
-            // when the other lists have dates.
-            var dates = ReturenAbnDays?.Select(d => d.Date)
-                .Union(TvetaAbnDays?.Select(d => d.Date))
-                .Union(CirkelnAbnDays?.Select(d => d.Date))
+            // A null list contributes no dates, so rows are built from whichever lists hold
+            // dates.
+            var dates = (ReturenAbnDays ?? new List<AbnDay>()).Select(d => d.Date)
+                .Union((TvetaAbnDays ?? new List<AbnDay>()).Select(d => d.Date))
+                .Union((CirkelnAbnDays ?? new List<AbnDay>()).Select(d => d.Date))
                 .Distinct()
                 .OrderBy(d => d);
             
@@ -215,9 +215,9 @@ namespace Galtenix.Web.Client.Components.Widgets.RecycleOpenTimes
                 foreach(var date in dates)
                 {
                     // The first entry for a date wins when a list holds the same date twice.
-                    var returenDay = ReturenAbnDays.FirstOrDefault(d => d.Date == date);
-                    var tvetaDay = TvetaAbnDays.FirstOrDefault(d => d.Date == date);
-                    var cirkelnDay = CirkelnAbnDays.FirstOrDefault(d => d.Date == date);
+                    var returenDay = ReturenAbnDays?.FirstOrDefault(d => d.Date == date);
+                    var tvetaDay = TvetaAbnDays?.FirstOrDefault(d => d.Date == date);
+                    var cirkelnDay = CirkelnAbnDays?.FirstOrDefault(d => d.Date == date);
                     CombinedAbnDays.Add(new CombinedAbnDay()
                     {
                         Date = date,
