@@ -192,7 +192,9 @@ namespace Galtenix.Web.Client.Components.Widgets.RecycleOpenTimes
 
         private string FormatTime(string time)
         {
-            // Convert time to hh.mm format
+            // Convert time to hh.mm format; a bare number is read as whole hours
+            if (int.TryParse(time, out _))
+                time += ":00";
             if (TimeSpan.TryParse(time, out var ts))
             {
                 // The escaped dot keeps a literal '.' between zero-padded hours and minutes;
