@@ -2,7 +2,7 @@
  * Renders two rows, today and tomorrow, with one recycling centre's opening hours reduced to whole
  * hours such as '8-16'. Each row takes the AbnDay for that date if there is one, otherwise the
  * OpenTimes entry for the weekday index, otherwise 'stängt'. The red 'text-danger' class for
- * deviating days is worked out once in OnInitialized into two fields, while the times are
+ * deviating days is worked out into two fields whenever parameters are set, while the times are
  * recomputed on each render. Dates and weekdays come from DateTime.Now directly.
  */
 using Microsoft.AspNetCore.Components;
@@ -85,7 +85,7 @@ namespace Galtenix.Web.Client.Components.Widgets.RecycleOpenTimes
         [Parameter]
         public List<AbnDay> AbnDays { get; set; }
         /// <summary>
-        /// Both start empty and are only ever set to 'text-danger', by SetDayClasses.
+        /// Both start empty and are set by SetDayClasses to 'text-danger' or back to empty.
         /// </summary>
         private string TodayClass = "";
         private string TomorrowClass = "";
@@ -104,6 +104,8 @@ namespace Galtenix.Web.Client.Components.Widgets.RecycleOpenTimes
 
             var today = DateTime.Now.ToString("yyyy-MM-dd");
             var tomorrow = DateTime.Now.AddDays(1).ToString("yyyy-MM-dd");
+            TodayClass = "";
+            TomorrowClass = "";
 
             if (AbnDays != null && AbnDays.Any())
             {
@@ -173,10 +175,15 @@ namespace Galtenix.Web.Client.Components.Widgets.RecycleOpenTimes
             return OpenTimes.TryGetValue(tomorrowIndex, out var times) ? FormatOpenTimes(times) : "stängt";
         }
         /// <summary>
-        /// OnInitialized runs once per component instance, so the day classes are not recomputed
-        /// when parameters change later.
+        /// OnInitialized runs once per component instance; OnParametersSet recomputes the day
+        /// classes when parameters change later.
         /// </summary>
         protected override void OnInitialized()
+        {
+            SetDayClasses();
+        }
+
+        protected override void OnParametersSet()
         {
             SetDayClasses();
         }
