@@ -322,11 +322,11 @@ namespace Galtenix.Web.Client.Components.Widgets.RecycleOpenTimes
         }
 
         /// <summary>
-        /// Yields one VisitStatus per hourly row of response.Data that lies within timeRange. A row
-        /// outside the centre's opening hours for the day gets class 'timeline-bar-0' and title
-        /// 'stängt'. An open row with a numeric value gets its class and title from that value. An
-        /// open row whose value does not parse yields nothing. A null response or null Data yields
-        /// an empty sequence.
+        /// Yields one VisitStatus per hourly row of response.Data that lies within timeRange, or per
+        /// row when timeRange is unset. A row outside the centre's opening hours for the day gets
+        /// class 'timeline-bar-0' and title 'stängt'. An open row with a numeric value gets its class
+        /// and title from that value. An open row whose value does not parse yields nothing. A null
+        /// response or null Data yields an empty sequence.
         /// </summary>
         private IEnumerable<VisitStatus> GetVisitorStatisticsForDay(VisitorStatisticRespons response, IEnumerable<KeyValuePair<int, string>> openTimes, DayOfWeek day)
         {
@@ -344,7 +344,7 @@ namespace Galtenix.Web.Client.Components.Widgets.RecycleOpenTimes
                     // and as input to the range and closed checks.
                     string time = data.Time.Split(":")[0];
 
-                    if (IsWithinTimeRange(time, timeRange))
+                    if (timeRange is null || IsWithinTimeRange(time, timeRange))
                     {
                         if (IsClosed(openTimes, time, day))
                         {
@@ -383,7 +383,7 @@ namespace Galtenix.Web.Client.Components.Widgets.RecycleOpenTimes
             int dayInt = DayOfWeekToInt(day);
             // For a missing key, FirstOrDefault yields a default pair whose Value is null, which
             // leads to the closed result below.
-            string? timePeriod = openTimes.FirstOrDefault(ot => ot.Key == dayInt).Value;
+            string? timePeriod = openTimes?.FirstOrDefault(ot => ot.Key == dayInt).Value;
 
             if (timePeriod != null)
             {
