@@ -90,7 +90,7 @@ public class JumbotronSearch : Galtenix.Web.Client.Components.Blocks.JumbotronBl
         // The facets "Företag" and "Privat" are themselves sections, so no subsection is added;
         // any other facet adds its id as the subsection.
         string subsection = ((SearchFacet == "Företag" || SearchFacet == "Privat") ? "" : ("&subsection=" + SearchFacetId));
-        // searchTerm is put into the query string as it is, without URL encoding.
-        navManager.NavigateTo($"{searchPageUrl}?query={searchTerm}&section={section}{subsection}");
+        // searchTerm is URL encoded before it is put into the query string.
+        navManager.NavigateTo($"{searchPageUrl}?query={Uri.EscapeDataString(searchTerm ?? "")}&section={section}{subsection}");
     }
 }
