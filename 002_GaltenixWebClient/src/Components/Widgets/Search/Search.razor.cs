@@ -7,6 +7,7 @@
  * re-renders whenever the shared state raises OnStateChange. Paging scrolls the result column into
  * view before asking the service for the new page.
  */
+using System;
 using System.Linq;
 using BlazorPro.BlazorSize;
 using Microsoft.AspNetCore.Components;
@@ -19,7 +20,7 @@ using Galtenix.Web.Shared.ViewModels.Properties;
 
 namespace Galtenix.Web.Client.Components.Widgets.Search
 {
-    public class Search : ComponentBase
+    public class Search : ComponentBase, IDisposable
     {
         /// <summary>
         /// Both MediaQuery components use this one breakpoint, so the Matched and Unmatched
@@ -54,7 +55,10 @@ namespace Galtenix.Web.Client.Components.Widgets.Search
                 matchedBuilder.AddAttribute(1, "class", "col-lg-3 order-lg-2 offset-lg-1");
                 // Sequence 2 opens a region inside BuildSearchFilter, so the filter's own sequence
                 // numbers cannot collide with this fragment's.
-                BuildSearchFilter(matchedBuilder, 2);
+                if (SearchState?.ViewModel != null)
+                {
+                    BuildSearchFilter(matchedBuilder, 2);
+                }
                 matchedBuilder.CloseElement();
             }));
             builder.CloseComponent();
@@ -190,6 +194,11 @@ namespace Galtenix.Web.Client.Components.Widgets.Search
             await base.OnInitializedAsync();
         }
 
+        public void Dispose()
+        {
+            SearchState.OnStateChange -= OnStateChange;
+        }
+
         /// <summary>
         /// Re-renders only when InfrastructureExtensions.WasmRequest() returns true; otherwise this
         /// component ignores state changes.
@@ -206,7 +215,7 @@ namespace Galtenix.Web.Client.Components.Widgets.Search
         /// Builds the "Visar X-Y av N träffar" line from a fixed page size of 10, treating
         /// CurrentPage as zero-based. For example, CurrentPage 2 with totalHits 25 gives startHit
         /// 21 and endHit 30, capped to 25, so the text reads 21-25 of 25. When the start would fall
-        /// past totalHits, currentPage and startHit are set to 1 before endHit is computed. Zero
+        /// past totalHits, currentPage is set to 0 and startHit to 1 before endHit is computed. Zero
         /// hits give the no-hits sentence, and a null SearchResult gives an empty string.
         /// </summary>
         protected string CurrentHitsLabel
@@ -222,7 +231,7 @@ namespace Galtenix.Web.Client.Components.Widgets.Search
                     var startHit = (currentPage * 10) + 1;
                     if (startHit > viewModel.SearchResult.totalHits)
                     {
-                        currentPage = 1;
+                        currentPage = 0;
                         startHit = 1;
                     }
                     var endHit = (currentPage + 1) * 10;
