@@ -37,6 +37,8 @@ namespace Galtenix.Web.Client.Components.Widgets.Search
 
         [Inject] public IJSRuntime JS { get; set; } = default!;
 
+        private bool expandPending;
+
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
             // With no view model or zero hits nothing is rendered, so the panel disappears in both
@@ -62,7 +64,7 @@ namespace Galtenix.Web.Client.Components.Widgets.Search
                 builder.AddAttribute(6, "Id", "search-filter");
                 builder.AddAttribute(7, "RenderAsSingleItem", true);
                 builder.AddAttribute(8, "IconText", "icon-arrow-down d-lg-none d-md-block");
-                // The list starts collapsed; OnInitializedAsync asks JavaScript to expand the
+                // The list starts collapsed; OnAfterRenderAsync asks JavaScript to expand the
                 // element with this id.
                 builder.AddAttribute(9, "Expanded", false);
                 builder.AddAttribute(10, "Centered", false);
@@ -220,9 +222,18 @@ namespace Galtenix.Web.Client.Components.Widgets.Search
             {
                 currentFacet = State.ViewModel?.IsCompanyActive == true ? "Företag" : "Privat";
 
-                // Expand the list and avoid refreshing the search
-                await JS.InvokeVoidAsync("expandableList.expandByDefaultInDesktop", "search-filter");
+                // Expand the list after render and avoid refreshing the search
+                expandPending = true;
                 await SearchService.SetCurrentFacet(currentFacet, SearchState.ViewModel.CurrentSubFacet, false);
+            }
+        }
+
+        protected override async Task OnAfterRenderAsync(bool firstRender)
+        {
+            if (expandPending)
+            {
+                expandPending = false;
+                await JS.InvokeVoidAsync("expandableList.expandByDefaultInDesktop", "search-filter");
             }
         }
     }
