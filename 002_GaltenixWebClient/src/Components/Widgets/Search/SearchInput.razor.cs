@@ -6,7 +6,7 @@ using Galtenix.Web.Shared.ViewModels.Api;
 
 namespace Galtenix.Web.Client.Components.Widgets.Search
 {
-    public class SearchInput : ComponentBase
+    public class SearchInput : ComponentBase, IDisposable
     {
         [Parameter] public EventCallback<string> OnSubmit { get; set; }
         [Parameter] public EventCallback<String> OnClear { get; set; }
@@ -129,6 +129,11 @@ namespace Galtenix.Web.Client.Components.Widgets.Search
             base.StateHasChanged();
         }
 
+        public void Dispose()
+        {
+            OfflineState.OnStateChange -= OfflineStateChanged;
+        }
+
         public async Task OnKeyDown(KeyboardEventArgs e)
         {
             if (e.Code == "Enter" || e.Code == "NumpadEnter")
@@ -154,19 +159,22 @@ namespace Galtenix.Web.Client.Components.Widgets.Search
             }
             else
             {
-                // The typed text is appended to the path as it stands, so the request path follows
-                // whatever the user entered.
-                var response = await _clientFactory.GetAsync<List<AutoComplete>>("api/search/getautocomplete/" + searchTerm);
+                // The typed text is escaped before it is appended to the path.
+                var term = searchTerm;
+                var response = await _clientFactory.GetAsync<List<AutoComplete>>("api/search/getautocomplete/" + Uri.EscapeDataString(term));
+                if (term != searchTerm)
+                {
+                    return;
+                }
                 // A null response or model leaves the previous suggestions in place rather than
                 // emptying the list.
                 if (response?.Model != null)
                 {
                     results = response.Model;
-                    StateHasChanged();
                 }
 
-                // The CSS class decides whether the suggestion box is shown; it is set after the
-                // render above and appears on the next render.
+                // The CSS class decides whether the suggestion box is shown; it is set before the
+                // render below.
                 if (results.Any())
                 {
                     AutoCompleteClass = "hasautocomplete";
@@ -175,6 +183,7 @@ namespace Galtenix.Web.Client.Components.Widgets.Search
                 {
                     AutoCompleteClass = "";
                 }
+                StateHasChanged();
             }
         }
 
