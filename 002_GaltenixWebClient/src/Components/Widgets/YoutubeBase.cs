@@ -31,7 +31,8 @@ namespace Galtenix.Web.Client.Components.Widgets
                     int pos = youtubeUrl.IndexOf("watch?v=");
                     // Everything after "watch?v=" is kept, so any extra query parameters such as
                     // "&t=10" stay in the id.
-                    videoId = youtubeUrl.Substring(pos + "watch?v=".Length);
+                    if (pos >= 0)
+                        videoId = youtubeUrl.Substring(pos + "watch?v=".Length);
                 }
                 else if (Regex.IsMatch(youtubeUrl, "^(http|https)://youtu.be/"))
                 {
@@ -40,10 +41,10 @@ namespace Galtenix.Web.Client.Components.Widgets
                 }
                 else if (Regex.IsMatch(youtubeUrl, "^<iframe.* src=\"(https|http)://www.youtube.com/embed/.*"))
                 {
-                    // Only the https form is searched here, even though the pattern above also
-                    // accepts http.
-                    int iframeTagPos = youtubeUrl.IndexOf(" src=\"https://www.youtube.com/embed/");
-                    youtubeUrl = youtubeUrl.Substring(iframeTagPos + " src=\"https://www.youtube.com/embed/".Length);
+                    // Both the https and the http forms accepted by the pattern above are searched.
+                    var srcPrefix = youtubeUrl.Contains(" src=\"https://www.youtube.com/embed/") ? " src=\"https://www.youtube.com/embed/" : " src=\"http://www.youtube.com/embed/";
+                    int iframeTagPos = youtubeUrl.IndexOf(srcPrefix);
+                    youtubeUrl = youtubeUrl.Substring(iframeTagPos + srcPrefix.Length);
                     // The id runs up to the closing quote of the src attribute.
                     videoId = youtubeUrl.Split('\"').FirstOrDefault();
                 }
