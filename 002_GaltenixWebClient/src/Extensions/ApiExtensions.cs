@@ -8,8 +8,8 @@ namespace Galtenix.Web.Client.Extensions
     {
         public static string GetNavigationRoute(this string currentPath)
         {
-            // currentPath is inserted without URL encoding.
-            return $"api/navigation/?currentPath={currentPath}";
+            // currentPath is URL encoded before it is inserted.
+            return $"api/navigation/?currentPath={Uri.EscapeDataString(currentPath)}";
         }
 
         /// <summary>
@@ -45,6 +45,7 @@ namespace Galtenix.Web.Client.Extensions
             {
                 itemId = segments.Last();
                 // For "news/item/42" this gives itemId "42" and url "news/item".
+                url = url.TrimEnd('/');
                 url = url.Remove(url.LastIndexOf('/'));
             }
 
@@ -53,7 +54,7 @@ namespace Galtenix.Web.Client.Extensions
                 url += '/';
             }
 
-            return $"api/Content?url={url}";
+            return $"api/Content?url={Uri.EscapeDataString(url)}";
         }
 
         /// <summary>
@@ -79,7 +80,7 @@ namespace Galtenix.Web.Client.Extensions
                 var message = new HttpRequestMessage(HttpMethod.Get, route);
                 // Sync HttpClient.Send is not supported in browser WebAssembly; there it lands in
                 // the catch and returns null.
-                var response = client.Send(message);
+                using var response = client.Send(message);
 
                 if (response.IsSuccessStatusCode)
                 {
