@@ -15,7 +15,7 @@ namespace Galtenix.Web.Client.Pages
     /// Job vacancy page; the vacancy is fetched separately from the page view model and persisted
     /// under its own key so the browser does not fetch it again after prerender.
     /// </summary>
-    public class JobPageBase : PageComponentBase<JobPageViewModel>
+    public class JobPageBase : PageComponentBase<JobPageViewModel>, IDisposable
     {
         protected bool JobLoaded;
         protected VacancyViewModel VacancyModel { get; set; }
@@ -53,7 +53,7 @@ namespace Galtenix.Web.Client.Pages
                 else
                 {
                     // Without a view model the last URL path segment is used as the vacancy id.
-                    var id = navManager.Uri.Split('/').ToList().Last();
+                    var id = navManager.Uri.TrimEnd('/').Split('/').ToList().Last();
                     await getVacancy(id);
                 }
             }
@@ -102,7 +102,8 @@ namespace Galtenix.Web.Client.Pages
         }
 
         /// <summary>
-        /// Hides the base Dispose, so this runs only when called through this type.
+        /// Hides the base Dispose; IDisposable is re-implemented so this also runs when disposed
+        /// through the interface.
         /// </summary>
         public new void Dispose()
         {
