@@ -94,6 +94,8 @@ public class MeterChangePageBase : PageComponentBase<MeterChangePageViewModel>, 
 
     private DotNetObjectReference<MeterChangePageBase>? dotNetHelper;
 
+    private int? currentMeterType;
+
     /// <summary>
     /// Zones load before base initialisation; if the request yields no model, TotalZone stays null
     /// and the totals show zero.
@@ -232,6 +234,8 @@ public class MeterChangePageBase : PageComponentBase<MeterChangePageViewModel>, 
     {
         Console.WriteLine($"[MC] InitMap {type}");
 
+        currentMeterType = type;
+
         var mapConfig = new
         {
             server = $"/api/meterchange/geojson/{type}",
@@ -257,7 +261,7 @@ public class MeterChangePageBase : PageComponentBase<MeterChangePageViewModel>, 
 
         if (InfrastructureExtensions.WasmRequest())
         {
-            await InitMap(MeterTypes.First());
+            await InitMap(currentMeterType ?? MeterTypes.First());
         }
     }
 
@@ -375,5 +379,6 @@ public class MeterChangePageBase : PageComponentBase<MeterChangePageViewModel>, 
     public void Dispose()
     {
         resizeListener.OnResized -= ResizeListener_OnResized;
+        dotNetHelper?.Dispose();
     }
 }
