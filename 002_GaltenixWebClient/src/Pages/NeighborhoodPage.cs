@@ -236,14 +236,14 @@ public class NeighborhoodPage : NeighborhoodPageBase
                         {
                             // Equal start and end numbers, or a missing end house number, take
                             // this branch; for example, start 4, end 4, start house 1 and end
-                            // house 0 give "Ängsv 4:1-4:0".
+                            // house 0 give "Ängsv 4:1".
                             if (address.StartNumber == address.EndNumber || endNumber == 0)
                             {
 
                                 __builder.OpenElement(67, "span");
 
                                 __builder.AddAttribute(68, "class", "address-letter");
-                                __builder.AddContent(69, string.Format(addressText, $":{startNumber}", $"-{address.EndNumber}:{endNumber}"));
+                                __builder.AddContent(69, string.Format(addressText, $":{startNumber}", endNumber == 0 ? "" : $"-{address.EndNumber}:{endNumber}"));
 
                                 __builder.CloseElement();
                             }
