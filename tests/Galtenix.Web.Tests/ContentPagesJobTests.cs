@@ -13,6 +13,7 @@ public class ContentPagesJobTests(SiteFixture site)
     [InlineData("/el/elnat/", "Elnätet i staden", "Nätavgiften")]
     [InlineData("/vatten/", "Rent vatten i kranen", "30 miljoner liter")]
     [InlineData("/om-oss/statistik/", "Galtenix i siffror", "Årsredovisning")]
+    [InlineData("/om-oss/", "Om Galtenix", "Statistik")]
     [InlineData("/solceller/", "Sol på taket", "Boka hembesök")]
     public void PageShowsItsFields(string path, string title, string field)
     {

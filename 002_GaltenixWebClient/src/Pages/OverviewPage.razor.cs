@@ -117,6 +117,7 @@ public class OverviewPage : OverviewPageBase
                         // row. Example: five links give rows of 2, 2 and 1. The sequence numbers
                         // inside the loop repeat for every item, which is how Blazor expects loops
                         // to be written.
+                        if (ViewModel.QuickLinkArea is not null)
                         foreach (var l in ViewModel.QuickLinkArea)
                         {
                             __builder.OpenElement(39, "div");
@@ -129,7 +130,6 @@ public class OverviewPage : OverviewPageBase
                         __builder.CloseElement();
 
 
-                        __builder.CloseElement();
                         __builder.CloseElement();
                         __builder.CloseElement();
                         __builder.CloseElement();
