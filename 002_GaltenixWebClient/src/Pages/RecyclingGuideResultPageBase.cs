@@ -40,11 +40,14 @@ namespace Galtenix.Web.Client.Pages
             
             if(ViewModel?.AreaMapsContentArea != null)
             {
-                // First throws when the content area is set but empty.
-                var item = ViewModel.AreaMapsContentArea.ToList().First();
+                // An empty content area keeps the default headings.
+                var item = ViewModel.AreaMapsContentArea.ToList().FirstOrDefault();
 
-                ReturenHeading = item.MapReturenText;
-                TvetaHeading = item.MapTvetaText;
+                if (item != null)
+                {
+                    ReturenHeading = item.MapReturenText;
+                    TvetaHeading = item.MapTvetaText;
+                }
             }
         }
 
