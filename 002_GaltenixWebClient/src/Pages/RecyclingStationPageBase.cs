@@ -11,7 +11,7 @@ using Galtenix.Web.Client.Extensions;
 
 namespace Galtenix.Web.Client.Pages
 {
-    public class RecyclingStationPageBase : PageComponentBase<RecyclingStationPageViewModel>
+    public class RecyclingStationPageBase : PageComponentBase<RecyclingStationPageViewModel>, IDisposable
     {
         protected bool StationLoaded = false;
 
@@ -125,6 +125,11 @@ namespace Galtenix.Web.Client.Pages
         private void StationState_OnStateChange()
         {
             StateHasChanged();
+        }
+
+        public void Dispose()
+        {
+            StationState.OnStateChange -= StationState_OnStateChange;
         }
     }
 }
