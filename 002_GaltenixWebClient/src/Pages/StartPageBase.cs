@@ -1,5 +1,6 @@
 using Microsoft.AspNetCore.Components;
 using System;
+using System.Threading.Tasks;
 using Galtenix.Web.Client.Extensions;
 using Galtenix.Web.Client.Services;
 using Galtenix.Web.Shared.ViewModels.Pages;
@@ -13,17 +14,17 @@ namespace Galtenix.Web.Client.Pages
 
         public bool IsLocal = true;
         /// <summary>
-        /// Async void: the base call runs before the locality answer arrives, and an unparsable
+        /// The page renders again once the locality answer has arrived, and an unparsable
         /// answer sets IsLocal to false.
         /// </summary>
-        protected override async void OnInitialized()
+        protected override async Task OnInitializedAsync()
         {
             if (InfrastructureExtensions.WasmRequest())
             {
                 _ = bool.TryParse(await _apiRequestService.GetStringAsync("api/localization/islocalarea"), out IsLocal);
             }
             
-            base.OnInitialized();
+            await base.OnInitializedAsync();
         }
     }
 }
