@@ -28,6 +28,7 @@ namespace Galtenix.Web.Client.Routing
         private RenderHandle _renderHandle;
         private bool _navigationInterceptionEnabled;
         private string _location;
+        private int _refreshVersion;
 
         [Inject] private NavigationManager NavigationManager { get; set; }
         [Inject] private INavigationInterception NavigationInterception { get; set; }
@@ -53,10 +54,11 @@ namespace Galtenix.Web.Client.Routing
         }
 
         /// <summary>
-        /// Async void, so exceptions are not seen by callers and two fast navigations can finish in
-        /// any order.
+        /// Async void, so exceptions are not seen by callers; of two fast navigations that finish out
+        /// of order, only the later one is shown.
         /// </summary>
         private async void Refresh() {
+            var version = ++_refreshVersion;
             var relativeUri = NavigationManager.ToBaseRelativePath(_location);
 
             Type type;
@@ -111,6 +113,8 @@ namespace Galtenix.Web.Client.Routing
                     type = ContentTypeHelper.ResolveContentType(res.ContentType);
                 }
             }
+            if (version != _refreshVersion)
+                return;
             HandleRoute(type, res);
         }
 
