@@ -82,7 +82,7 @@ namespace Galtenix.Web.Client.Services
         public async Task SyncOfflineContent()
         {
             var pages = await _requestService.GetAsync<List<OfflineDataModel>>($"api/offlinedata/");
-            if (pages?.Model is null)
+            if (pages?.Model is null || pages.Model.Count == 0)
                 return;
 
 
@@ -110,7 +110,7 @@ namespace Galtenix.Web.Client.Services
                 return new KeyValuePair<string, DateTime>(x.Url.GetContentRoute(out _), x.Published);
             }).ToList();
             // Navigation routes have no publish date of their own, so they take the newest page
-            // date; Max throws on an empty list.
+            // date.
             var max = pages.Model.Max(x => x.Published);
             data.Add(new KeyValuePair<string, DateTime>("/foretag".GetNavigationRoute(), max));
             data.Add(new KeyValuePair<string, DateTime>("/".GetNavigationRoute(), max));
@@ -133,12 +133,14 @@ namespace Galtenix.Web.Client.Services
         public async Task<SiteWideProperties> LoadNavigation(string currentPath, bool allowOffline = false)
         {
             // Cookies and navigation are fetched in parallel; if the navigation result or its
-            // model is null, the assignment below throws.
+            // model is null, null is returned.
             var cookies = GetCookies();
             var nav = _requestService.GetAsync<SiteWideProperties>(currentPath.GetNavigationRoute(), allowOffline);
 
             await Task.WhenAll(nav, cookies);
-            var result = nav.Result.Model;
+            var result = nav.Result?.Model;
+            if (result == null)
+                return null;
             result.Cookies = cookies.Result;
             return result;
         }
