@@ -108,7 +108,7 @@ namespace Galtenix.Web.Client.Services
             {
                 return new KeyValuePair<string, DateTime>(x.Url.GetContentRoute(out _), x.Published);
             }).ToList();
-            var max = pages.Model.Max(x => x.Published);
+            var max = pages.Model.Select(x => x.Published).DefaultIfEmpty().Max();
 
             foreach (var offlineRoute in Constants.Routes.OfflineRoutes)
             {
