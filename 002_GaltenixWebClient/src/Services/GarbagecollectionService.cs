@@ -60,7 +60,7 @@ namespace Galtenix.Web.Client.Services
                 {
                     Title = title,
                     CalendarSchedules = calendarSchedule
-                        .Where(x => x.Title.StartsWith(title, StringComparison.InvariantCultureIgnoreCase))
+                        .Where(x => string.Equals(x.Title, title, StringComparison.InvariantCultureIgnoreCase))
                         .GroupBy(x => x.Date)
                         .Select(x => x.First())
                         .OrderBy(x => x.Date)
