@@ -29,7 +29,7 @@ namespace Galtenix.Web.Client.Services
             var company = props.IsCompany;
             var model = new GlobalState
             {
-                PrivateStartPagePropertiesLoaded = true,
+                PrivateStartPagePropertiesLoaded = !company,
                 ChatScript = props.ChatScript,
                 IsCompanyActive = company,
                 MenuMobileText = props.MenuMobileText,
@@ -46,8 +46,8 @@ namespace Galtenix.Web.Client.Services
             };
             if (!company)
             {
-                // PrivateStartPagePropertiesLoaded is set to true even before this branch, so a
-                // company load also marks it true.
+                // PrivateStartPagePropertiesLoaded is already set before this branch, and a
+                // company load leaves it false.
                 model = model with
                 {
                     PrivateMainMenuLinks = props.MainMenuLinks,
