@@ -78,9 +78,9 @@ namespace Galtenix.Web.Client.Services
                 // Loading with no items.
                 if (InfrastructureExtensions.WasmRequest())
                 {
-                    // This path sends the selection as "categories" while the toggle and paging
-                    // paths send "categoryFilter".
-                    var categoryFilter = current.SelectedCategories.Any() ? string.Join("", current.SelectedCategories.Select(x => "&categories=" + x)) : string.Empty;
+                    // This path sends the selection as "categoryFilter", as the toggle and paging
+                    // paths do.
+                    var categoryFilter = current.SelectedCategories.Any() ? string.Join("", current.SelectedCategories.Select(x => "&categoryFilter=" + x)) : string.Empty;
 
                     var itemResult = await _requestService.GetAsync<NewsListViewModel>($"api/news/?skip={current.CurrentPage * 9}&take={9}{categoryFilter}");
 
