@@ -48,10 +48,10 @@ namespace Galtenix.Web.Client.Services
             var skip = current.CurrentPage * 12;
             // Categories travel as one pipe-separated value, so "a" and "b" become "a|b"; with no
             // selection the parameter is empty.
-            var cats = string.Join('|', current.SelectedCategories);
+            var cats = Uri.EscapeDataString(string.Join('|', current.SelectedCategories));
 
             var itemResult = await _requestService.GetAsync<PressReleaseModel>(
-                $"api/pressrelease/getall?listPage={current.ListPage}&skip={skip}&take={12}&categories={cats}&type={current.SelectedType}&newscount={current.NewsCount}&includecategories=false"
+                $"api/pressrelease/getall?listPage={current.ListPage}&skip={skip}&take={12}&categories={cats}&type={Uri.EscapeDataString(current.SelectedType ?? string.Empty)}&newscount={current.NewsCount}&includecategories=false"
             );
 
             // Categories are not requested on this path, so Load keeps the existing list whenever
@@ -201,7 +201,7 @@ namespace Galtenix.Web.Client.Services
                     return current with
                     {
                         ListItems = itemResult.Model.Items,
-                        Categories = itemResult.Model.AllCategories,
+                        Categories = itemResult.Model.AllCategories?.Any() == true ? itemResult.Model.AllCategories : current.Categories,
                         Total = itemResult.Model.TotalCount,
                         NewsCount = itemResult.Model.NewsCount,
                         Loading = false
