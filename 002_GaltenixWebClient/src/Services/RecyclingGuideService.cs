@@ -212,6 +212,7 @@ namespace Galtenix.Web.Client.Services
             return new RecyclingGuideState
             {
                 AllSearchResult = itemResult.Model,
+                Offline = itemResult.Offline,
                 Initialized = true
             };
         }
