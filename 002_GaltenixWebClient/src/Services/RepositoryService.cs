@@ -39,7 +39,6 @@ namespace Galtenix.Web.Client.Services
 
         public async Task<bool> Resync(Func<string, Task<string?>> func, IEnumerable<KeyValuePair<string, DateTime>> keys)
         {
-            var maxAge = DateTime.UtcNow.AddDays(-MaxAgeInDays);
             // Created holds an expiry time here, not a creation time: a page refreshed now is
             // stored as valid for thirty more days.
             var expireDate = DateTime.UtcNow.AddDays(MaxAgeInDays);
@@ -66,7 +65,7 @@ namespace Galtenix.Web.Client.Services
                 {
                     changedCounter++;
                 }
-                else if (maxAge > cacheItem.Created)
+                else if (cacheItem.Created < DateTime.UtcNow)
                 {
                     expiredCounter++;
                 }
