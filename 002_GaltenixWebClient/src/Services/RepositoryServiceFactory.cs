@@ -23,9 +23,9 @@ public class RepositoryServiceFactory : IRepositoryServiceFactory
         if (_service is null)
         {
             var start = DateTime.UtcNow;
-            // The using disposes pageDb when this method returns, while the repository keeps the
+            // pageDb stays open after this method returns, since the repository keeps the
             // reference.
-            using var pageDb = await _indexedDbFactory.Create<PageDb>(DbVersion);
+            var pageDb = await _indexedDbFactory.Create<PageDb>(DbVersion);
             _service = new RepositoryService(pageDb);
         }
 
