@@ -67,16 +67,16 @@ namespace Galtenix.Web.Client.Services
                 }
                 // A null facet adds nothing, but an empty facet still sends "&section=" with no
                 // value.
-                string subQuery = (current.CurrentFacet == null ? "" : "&section=" + current.CurrentFacet);
+                string subQuery = (current.CurrentFacet == null ? "" : "&section=" + Uri.EscapeDataString(current.CurrentFacet));
                 // The excludeExternal flag is only sent when a subsection is chosen.
                 if (!string.IsNullOrEmpty(current.CurrentSubFacet))
                 {
-                    subQuery = subQuery + "&subsection=" + current.CurrentSubFacet;
+                    subQuery = subQuery + "&subsection=" + Uri.EscapeDataString(current.CurrentSubFacet);
                     subQuery += "&excludeExternal=true";
                 }
-                // The query is put into the address as given, so characters such as & or # in it
-                // change the request.
-                string searchUrl = String.Format("api/Search?query={0}&skip={1}{2}", query, skip, subQuery);
+                // The query is escaped before it is put into the address, so characters such as & or #
+                // in it stay part of the value.
+                string searchUrl = String.Format("api/Search?query={0}&skip={1}{2}", Uri.EscapeDataString(query), skip, subQuery);
                 var itemResult = await _requestService.GetAsync<SearchResult>(searchUrl);
                 
                 current = Search(query, current, itemResult);
@@ -121,6 +121,7 @@ namespace Galtenix.Web.Client.Services
                     return current with
                     {
                         CurrentQuery = query,
+                        Loading = false,
                         FindError = true
                     };
                 }
