@@ -45,6 +45,11 @@ public class CartItem : IEquatable<CartItem>
         return other is not null && Id == other.Id && string.Equals(Category, other.Category, StringComparison.InvariantCultureIgnoreCase);
     }
 
+    public override int GetHashCode()
+    {
+        return HashCode.Combine(Id, Category is null ? 0 : StringComparer.InvariantCultureIgnoreCase.GetHashCode(Category));
+    }
+
     public override string ToString()
     {
         return $"Id: {Id} Cat: {Category}";
