@@ -11,7 +11,7 @@ namespace Galtenix.Web.Client.Pages;
 /// Base for all pages: resolves the view model, persists it between prerender and browser, sets the
 /// cookie class and metadata, and sets auth headers in the browser.
 /// </summary>
-public abstract class PageComponentBase<T> : ComponentBase where T : PageBaseViewModel
+public abstract class PageComponentBase<T> : ComponentBase, IDisposable where T : PageBaseViewModel
 {
     [Parameter] public T ViewModel { get; set; }
 

@@ -10,7 +10,7 @@ using System.Threading.Tasks;
 
 namespace Galtenix.Web.Client.Pages
 {
-    public class PressReleasePageBase : PageComponentBase<PressReleasePageViewModel>
+    public class PressReleasePageBase : PageComponentBase<PressReleasePageViewModel>, IDisposable
     {
         protected string ErrorMessage;
 
