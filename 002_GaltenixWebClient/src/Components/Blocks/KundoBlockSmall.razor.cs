@@ -20,7 +20,7 @@ namespace Galtenix.Web.Client.Components.Blocks
                 builder.OpenElement(6, "a");
                 builder.AddAttribute(7, "href", question.Url);
                 builder.OpenElement(8, "p");
-                builder.AddContent(9, (MarkupString)question.Title);
+                builder.AddContent(9, question.Title);
                 builder.CloseElement();
                 builder.CloseElement();
                 builder.CloseElement();
