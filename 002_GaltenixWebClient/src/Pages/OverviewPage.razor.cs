@@ -160,8 +160,7 @@ public class OverviewPage : OverviewPageBase
                     __builder.AddAttribute(56, "class", "col-12 col-lg-3 right-column");
                     // The box is skipped when QuickLinkArea is null or has no items. On inner
                     // pages this box is then the only place the quick links appear.
-                    var doTheBlackMagicThing = ViewModel.QuickLinkArea;
-                    if ((doTheBlackMagicThing is not null && doTheBlackMagicThing.Any()))
+                    if (ViewModel.QuickLinkArea is not null && ViewModel.QuickLinkArea.Any())
                     {
                         __builder.OpenElement(57, "div");
                         // The class list combines the landing-page hiding class, the configured
