@@ -3,7 +3,7 @@ using OpenQA.Selenium;
 namespace Galtenix.Web.Tests;
 
 /// <summary>
-/// J15: the vacant apartments narrow by rooms and by the rent slider in the list, while the map
+/// The vacant apartments narrow by rooms and by the rent slider in the list, while the map
 /// shows every published apartment, and the filter resets.
 /// </summary>
 [Collection(SiteCollection.Name)]

@@ -3,7 +3,7 @@ using OpenQA.Selenium;
 namespace Galtenix.Web.Tests;
 
 /// <summary>
-/// J3: the blocks of the content areas render with their own values, in their display option, and
+/// The blocks of the content areas render with their own values, in their display option, and
 /// react where they are meant to.
 /// </summary>
 [Collection(SiteCollection.Name)]

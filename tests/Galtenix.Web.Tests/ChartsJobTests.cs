@@ -4,7 +4,7 @@ using OpenQA.Selenium.Interactions;
 namespace Galtenix.Web.Tests;
 
 /// <summary>
-/// J4: the chart blocks draw their charts with Chart.js beside a legend that highlights on hover.
+/// The chart blocks draw their charts with Chart.js beside a legend that highlights on hover.
 /// </summary>
 [Collection(SiteCollection.Name)]
 public class ChartsJobTests(SiteFixture site)

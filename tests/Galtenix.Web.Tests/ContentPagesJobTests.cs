@@ -3,7 +3,7 @@ using OpenQA.Selenium;
 namespace Galtenix.Web.Tests;
 
 /// <summary>
-/// J2: each content page type shows its title and its own fields.
+/// Each content page type shows its title and its own fields.
 /// </summary>
 [Collection(SiteCollection.Name)]
 public class ContentPagesJobTests(SiteFixture site)

@@ -3,7 +3,7 @@ using OpenQA.Selenium;
 namespace Galtenix.Web.Tests;
 
 /// <summary>
-/// J21: a protected page shows its login until the right password is given; a wrong one says so,
+/// A protected page shows its login until the right password is given; a wrong one says so,
 /// the right one is kept in the browser and opens the page again after a reload. A known e-mail
 /// can order a new password.
 /// </summary>

@@ -3,7 +3,7 @@ using OpenQA.Selenium;
 namespace Galtenix.Web.Tests;
 
 /// <summary>
-/// J5: the brochure lists its chapters, and a reader moves from one chapter to the next.
+/// The brochure lists its chapters, and a reader moves from one chapter to the next.
 /// </summary>
 [Collection(SiteCollection.Name)]
 public class DigitalFolderJobTests(SiteFixture site)

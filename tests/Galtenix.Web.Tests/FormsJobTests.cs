@@ -4,7 +4,7 @@ using OpenQA.Selenium;
 namespace Galtenix.Web.Tests;
 
 /// <summary>
-/// J20: a dynamic form checks its required fields, shows a field only while its condition holds,
+/// A dynamic form checks its required fields, shows a field only while its condition holds,
 /// posts the fields and a file to the host and thanks the visitor; a form that asks for BankID
 /// posts once the order is signed. The CMS's own form shows in a frame that fits it.
 /// </summary>

@@ -3,7 +3,7 @@ using OpenQA.Selenium;
 namespace Galtenix.Web.Tests;
 
 /// <summary>
-/// J25: the forum blocks show the questions of their forums in the sort their forum address asks
+/// The forum blocks show the questions of their forums in the sort their forum address asks
 /// for, and a question opens to its answer.
 /// </summary>
 [Collection(SiteCollection.Name)]

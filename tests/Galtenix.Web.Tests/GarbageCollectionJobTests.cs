@@ -3,7 +3,7 @@ using OpenQA.Selenium;
 namespace Galtenix.Web.Tests;
 
 /// <summary>
-/// J14: an address, picked from the suggestions, shows its next collection dates per bin.
+/// An address, picked from the suggestions, shows its next collection dates per bin.
 /// </summary>
 [Collection(SiteCollection.Name)]
 public class GarbageCollectionJobTests(SiteFixture site)

@@ -3,7 +3,7 @@ using OpenQA.Selenium;
 namespace Galtenix.Web.Tests;
 
 /// <summary>
-/// J6: the open jobs are listed, and a vacancy page shows the job its address names.
+/// The open jobs are listed, and a vacancy page shows the job its address names.
 /// </summary>
 [Collection(SiteCollection.Name)]
 public class JobsJobTests(SiteFixture site)

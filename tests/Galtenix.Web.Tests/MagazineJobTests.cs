@@ -3,7 +3,7 @@ using OpenQA.Selenium;
 namespace Galtenix.Web.Tests;
 
 /// <summary>
-/// J10: the customer magazine opens on the newest cover; an article links on to the others.
+/// The customer magazine opens on the newest cover; an article links on to the others.
 /// </summary>
 [Collection(SiteCollection.Name)]
 public class MagazineJobTests(SiteFixture site)

@@ -3,7 +3,7 @@ using OpenQA.Selenium;
 namespace Galtenix.Web.Tests;
 
 /// <summary>
-/// J19: the meter change zones with counts per status; a status hidden by its checkbox leaves the
+/// The meter change zones with counts per status; a status hidden by its checkbox leaves the
 /// map, and a zone clicked on the map shows its details.
 /// </summary>
 [Collection(SiteCollection.Name)]

@@ -3,7 +3,7 @@ using OpenQA.Selenium;
 namespace Galtenix.Web.Tests;
 
 /// <summary>
-/// J17: an address shows the district it belongs to, and the neighbourhoods are listed beside
+/// An address shows the district it belongs to, and the neighbourhoods are listed beside
 /// their map.
 /// </summary>
 [Collection(SiteCollection.Name)]

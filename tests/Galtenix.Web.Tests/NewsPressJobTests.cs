@@ -3,7 +3,7 @@ using OpenQA.Selenium;
 namespace Galtenix.Web.Tests;
 
 /// <summary>
-/// J9: the news and press lists filter by category and grow on "Visa fler"; a press release opens
+/// The news and press lists filter by category and grow on "Visa fler"; a press release opens
 /// from its address.
 /// </summary>
 [Collection(SiteCollection.Name)]

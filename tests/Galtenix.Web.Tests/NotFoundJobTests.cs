@@ -3,7 +3,7 @@ using OpenQA.Selenium;
 namespace Galtenix.Web.Tests;
 
 /// <summary>
-/// J7: an unknown address shows the 404 page, whose search leads to the search page; a page that
+/// An unknown address shows the 404 page, whose search leads to the search page; a page that
 /// no component knows shows the error page.
 /// </summary>
 [Collection(SiteCollection.Name)]

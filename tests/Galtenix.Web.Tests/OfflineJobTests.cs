@@ -4,7 +4,7 @@ using OpenQA.Selenium.Chromium;
 namespace Galtenix.Web.Tests;
 
 /// <summary>
-/// J23: the offline banner shows while the site can't be reached and goes once it can; the
+/// The offline banner shows while the site can't be reached and goes once it can; the
 /// offline info block clears the pages stored in the browser.
 /// </summary>
 [Collection(SiteCollection.Name)]

@@ -4,7 +4,7 @@ using OpenQA.Selenium;
 namespace Galtenix.Web.Tests;
 
 /// <summary>
-/// J13: the recycling centres' opening hours of today and the week, the days that deviate, and
+/// The recycling centres' opening hours of today and the week, the days that deviate, and
 /// the visitor statistics.
 /// </summary>
 [Collection(SiteCollection.Name)]

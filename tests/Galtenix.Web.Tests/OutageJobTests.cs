@@ -3,7 +3,7 @@ using OpenQA.Selenium;
 namespace Galtenix.Web.Tests;
 
 /// <summary>
-/// J18: the current outages with their stats, statuses and areas on the map.
+/// The current outages with their stats, statuses and areas on the map.
 /// </summary>
 [Collection(SiteCollection.Name)]
 public class OutageJobTests(SiteFixture site)

@@ -3,7 +3,7 @@ using OpenQA.Selenium;
 namespace Galtenix.Web.Tests;
 
 /// <summary>
-/// J16: the commercial premises filter by type.
+/// The commercial premises filter by type.
 /// </summary>
 [Collection(SiteCollection.Name)]
 public class PremisesJobTests(SiteFixture site)

@@ -3,7 +3,7 @@ using OpenQA.Selenium;
 namespace Galtenix.Web.Tests;
 
 /// <summary>
-/// J11: the recycling guide finds items from three letters with their sorting, and the visitor
+/// The recycling guide finds items from three letters with their sorting, and the visitor
 /// keeps items in "my sorting" (kept in the browser), deletes one and clears the rest.
 /// </summary>
 [Collection(SiteCollection.Name)]

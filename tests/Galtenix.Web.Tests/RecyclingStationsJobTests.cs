@@ -4,7 +4,7 @@ using OpenQA.Selenium.Interactions;
 namespace Galtenix.Web.Tests;
 
 /// <summary>
-/// J12: the recycling stations show in a list and as pins on the map; hovering one in the list
+/// The recycling stations show in a list and as pins on the map; hovering one in the list
 /// marks its pin, clicking a pin opens the station's page with what it takes.
 /// </summary>
 [Collection(SiteCollection.Name)]

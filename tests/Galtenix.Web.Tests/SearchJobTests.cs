@@ -3,7 +3,7 @@ using OpenQA.Selenium;
 namespace Galtenix.Web.Tests;
 
 /// <summary>
-/// J8: the site search lists the pages that hold the query ten at a time, narrows them by section,
+/// The site search lists the pages that hold the query ten at a time, narrows them by section,
 /// and suggests words while the visitor types.
 /// </summary>
 [Collection(SiteCollection.Name)]

@@ -3,7 +3,7 @@ using OpenQA.Selenium;
 namespace Galtenix.Web.Tests;
 
 /// <summary>
-/// J22: the cookie banner shows until the visitor accepts, and the consent is kept. J24: the
+/// The cookie banner shows until the visitor accepts, and the consent is kept. The
 /// host's important message shows in the header.
 /// </summary>
 [Collection(SiteCollection.Name)]

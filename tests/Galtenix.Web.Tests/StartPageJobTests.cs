@@ -3,7 +3,7 @@ using OpenQA.Selenium;
 namespace Galtenix.Web.Tests;
 
 /// <summary>
-/// J1: the site opens on the private and the company start page, with header, menus and footer.
+/// The site opens on the private and the company start page, with header, menus and footer.
 /// </summary>
 [Collection(SiteCollection.Name)]
 public class StartPageJobTests(SiteFixture site)
