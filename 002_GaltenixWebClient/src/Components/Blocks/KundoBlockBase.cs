@@ -30,8 +30,8 @@ namespace Galtenix.Web.Client.Components.Blocks
             {
                 forum = new KundoForum();
                 forum.Title = ViewModel.ForumHeaderLeft;
-                var uri = $"api/kundo/get/{ViewModel.GetForumId((Uri)ViewModel.ForumUrlLeft)}";
-                var filter = ViewModel.GetFilter((Uri)ViewModel.ForumUrlLeft);
+                var uri = $"api/kundo/get/{ViewModel.GetForumId(ViewModel.ForumUrlLeft)}";
+                var filter = ViewModel.GetFilter(ViewModel.ForumUrlLeft);
                 // The sort query is added only when the forum URL yields a filter.
                 if (!string.IsNullOrEmpty(filter))
                 {
@@ -51,8 +51,8 @@ namespace Galtenix.Web.Client.Components.Blocks
             {
                 forum = new KundoForum();
                 forum.Title = ViewModel.ForumHeaderMiddle;
-                var uri = $"api/kundo/get/{ViewModel.GetForumId((Uri)ViewModel.ForumUrlMiddle)}";
-                var filter = ViewModel.GetFilter((Uri)ViewModel.ForumUrlMiddle);
+                var uri = $"api/kundo/get/{ViewModel.GetForumId(ViewModel.ForumUrlMiddle)}";
+                var filter = ViewModel.GetFilter(ViewModel.ForumUrlMiddle);
                 if (!string.IsNullOrEmpty(filter))
                 {
                     uri += $"?sort={filter}";
@@ -69,8 +69,8 @@ namespace Galtenix.Web.Client.Components.Blocks
             {
                 forum = new KundoForum();
                 forum.Title = ViewModel.ForumHeaderRight;
-                var uri = $"api/kundo/get/{ViewModel.GetForumId((Uri)ViewModel.ForumUrlRight)}";
-                var filter = ViewModel.GetFilter((Uri)ViewModel.ForumUrlRight);
+                var uri = $"api/kundo/get/{ViewModel.GetForumId(ViewModel.ForumUrlRight)}";
+                var filter = ViewModel.GetFilter(ViewModel.ForumUrlRight);
                 if(!string.IsNullOrEmpty(filter))
                 {
                     uri += $"?sort={filter}";
