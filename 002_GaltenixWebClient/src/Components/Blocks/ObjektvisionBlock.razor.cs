@@ -83,7 +83,7 @@ public class ObjektvisionBlock : ObjektvisionBlockBase
                         __builder.AddAttribute(20, "class", "d-flex justify-content-end type-toggle d-print-none");
                         __builder.OpenElement(21, "a");
                         __builder.AddAttribute(22, "tabindex", "0");
-                        __builder.AddAttribute<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>(23, "onclick", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>((object)this, new global::System.Action(SetTableListType)));
+                        __builder.AddAttribute<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>(23, "onclick", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, new global::System.Action(SetTableListType)));
                         __builder.AddAttribute(24, "class", (!ShowImageList) ? "active" : string.Empty);
                         __builder.AddAttribute(25, "role", "button");
                         __builder.AddMarkupContent(26, "<i class=\"icon-placemark-small\"></i>");
@@ -102,7 +102,7 @@ public class ObjektvisionBlock : ObjektvisionBlockBase
                         __builder.AddAttribute(33, "role", "button");
                         __builder.AddAttribute(34, "tabindex", "0");
                         __builder.AddAttribute(35, "class", "me-4 " + (ShowImageList ? "active" : string.Empty));
-                        __builder.AddAttribute<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>(36, "onclick", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>((object)this, new global::System.Action(SetImageListType)));
+                        __builder.AddAttribute<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>(36, "onclick", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, new global::System.Action(SetImageListType)));
                         __builder.AddMarkupContent(37, "<i class=\"icon-gridlista\"></i>");
                         __builder.OpenElement(38, "span");
                         __builder.AddAttribute(39, "class", "type-toggle-text");
@@ -219,11 +219,11 @@ public class ObjektvisionBlock : ObjektvisionBlockBase
                         // Each handler captures its own loop item, because a foreach variable is
                         // scoped to one iteration. Hovering a row passes that row's Id as a
                         // string.
-                        __builder.AddAttribute<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>(97, "onmouseover", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>((object)this, new global::System.Action(delegate
+                        __builder.AddAttribute<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>(97, "onmouseover", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, new global::System.Action(delegate
                         {
                             OnMouseOver(apt.Id.ToString());
                         })));
-                        __builder.AddAttribute<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>(98, "onmouseout", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>((object)this, new global::System.Action(delegate
+                        __builder.AddAttribute<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>(98, "onmouseout", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, new global::System.Action(delegate
                         {
                             OnMouseOut(apt.Id.ToString());
                         })));

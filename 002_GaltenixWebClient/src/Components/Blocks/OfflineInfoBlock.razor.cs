@@ -13,12 +13,12 @@ public class OfflineInfoBlock : OfflineInfoBlockBase
     {
         // The clear button is rendered only when a view model is present; otherwise the block
         // renders nothing.
-        if ((object)ViewModel != null)
+        if (ViewModel != null)
         {
             __builder.OpenElement(0, "button");
             // ClearOffline returns a Task, so the event callback awaits it and re-renders the
             // component after it completes.
-            __builder.AddAttribute<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>(1, "onclick", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>((object)this, new global::System.Func<global::System.Threading.Tasks.Task>(() => ClearOffline())));
+            __builder.AddAttribute<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>(1, "onclick", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, new global::System.Func<global::System.Threading.Tasks.Task>(() => ClearOffline())));
             __builder.AddAttribute(2, "class", "btn  btn--outline");
             __builder.AddContent(3, base.ViewModel.ClearButtonText);
             __builder.CloseElement();

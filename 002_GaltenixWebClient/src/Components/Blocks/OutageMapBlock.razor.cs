@@ -184,7 +184,7 @@ public class OutageBlock : OutageMapBase
         __builder.AddAttribute(101, "class", "btn btn--outline");
         // Reload is awaited as a Task by the event callback, so the component re-renders once the
         // reload finishes.
-        __builder.AddAttribute<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>(102, "onclick", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>((object)this, new global::System.Func<global::System.Threading.Tasks.Task>(Reload)));
+        __builder.AddAttribute<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>(102, "onclick", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, new global::System.Func<global::System.Threading.Tasks.Task>(Reload)));
         __builder.AddContent(103, "Ladda om");
         __builder.CloseElement();
         __builder.CloseElement();

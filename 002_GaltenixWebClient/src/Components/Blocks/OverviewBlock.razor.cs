@@ -59,7 +59,7 @@ public class OverviewBlock : OverviewBlockBase
                 // The active option is matched by title. Two items with the same title would both
                 // be marked active.
                 __builder.AddAttribute(28, "class", (listitem.Title == SelectedTitle) ? "active" : "");
-                __builder.AddAttribute<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>(29, "onclick", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>((object)this, new global::System.Func<global::System.Threading.Tasks.Task>(() => SetContent(listitem.Title, text, true))));
+                __builder.AddAttribute<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>(29, "onclick", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, new global::System.Func<global::System.Threading.Tasks.Task>(() => SetContent(listitem.Title, text, true))));
                 __builder.OpenElement(30, "span");
                 __builder.AddContent(31, listitem.Title);
                 __builder.CloseElement();

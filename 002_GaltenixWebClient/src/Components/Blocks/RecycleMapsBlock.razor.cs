@@ -20,7 +20,7 @@ public class RecycleMapsBlock : ComponentBase
         __builder.AddAttribute(1, "class", "recyclemapsblock");
         // A null view model leaves only the empty wrapper div. The heading and map are not
         // rendered without it.
-        if ((object)ViewModel != null)
+        if (ViewModel != null)
         {
             __builder.OpenElement(2, "h2");
             // The title is inserted as raw HTML through MarkupString.
