@@ -175,14 +175,9 @@ namespace Galtenix.Web.Client.Components.Widgets.RecycleOpenTimes
             return OpenTimes.TryGetValue(tomorrowIndex, out var times) ? FormatOpenTimes(times) : "stängt";
         }
         /// <summary>
-        /// OnInitialized runs once per component instance; OnParametersSet recomputes the day
-        /// classes when parameters change later.
+        /// OnParametersSet runs before the first render and again whenever parameters change, so
+        /// the day classes follow the data.
         /// </summary>
-        protected override void OnInitialized()
-        {
-            SetDayClasses();
-        }
-
         protected override void OnParametersSet()
         {
             SetDayClasses();
