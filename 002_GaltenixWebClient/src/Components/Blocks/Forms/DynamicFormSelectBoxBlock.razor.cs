@@ -95,14 +95,10 @@ namespace Galtenix.Web.Client.Components.Blocks.Forms
         /// </summary>
         protected override async Task OnParametersSetAsync()
         {
-            if (ViewModel.Required && string.IsNullOrEmpty(Value) && Visible && ViewModel.OptionCollection != null)
+            if (ViewModel.Required && string.IsNullOrEmpty(Value) && Visible && ViewModel.OptionCollection?.FirstOrDefault() is { } firstOption)
             {
-                foreach (var option in ViewModel.OptionCollection)
-                {
-                    Value = Convert.ToString(option.Value);
-                    await ValueChanged.InvokeAsync(Value);
-                    break;
-                }
+                Value = firstOption.Value;
+                await ValueChanged.InvokeAsync(Value);
             }
         }
 
