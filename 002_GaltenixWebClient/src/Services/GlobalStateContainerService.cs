@@ -29,7 +29,6 @@ namespace Galtenix.Web.Client.Services
             var company = props.IsCompany;
             var model = new GlobalState
             {
-                PrivateStartPagePropertiesLoaded = !company,
                 ChatScript = props.ChatScript,
                 IsCompanyActive = company,
                 MenuMobileText = props.MenuMobileText,
@@ -46,8 +45,8 @@ namespace Galtenix.Web.Client.Services
             };
             if (!company)
             {
-                // PrivateStartPagePropertiesLoaded is already set before this branch, and a
-                // company load leaves it false.
+                // PrivateStartPagePropertiesLoaded is set only here, so a company load leaves it
+                // false.
                 model = model with
                 {
                     PrivateMainMenuLinks = props.MainMenuLinks,
