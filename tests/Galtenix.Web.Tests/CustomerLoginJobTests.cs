@@ -4,8 +4,8 @@ namespace Galtenix.Web.Tests;
 
 /// <summary>
 /// A protected page shows its login until the right password is given; a wrong one says so,
-/// the right one is kept in the browser and opens the page again after a reload. A known e-mail
-/// can order a new password.
+/// the right one is kept in the browser and opens the page again after a reload, until another
+/// password replaces it. A known e-mail can order a new password.
 /// </summary>
 [Collection(SiteCollection.Name)]
 public class CustomerLoginJobTests(SiteFixture site)
@@ -40,6 +40,14 @@ public class CustomerLoginJobTests(SiteFixture site)
 
         site.Driver.Navigate().Refresh();
         Assert.DoesNotContain("Logga in", site.MainText("Undercentralerna i Hamnen"));
+
+        // A wrong password given in another tab replaces the stored one: the pages shown next
+        // send only that one, not the right one as well.
+        site.Driver.ExecuteScript("localStorage.setItem('CustomerLogin', JSON.stringify({ '8d0f6a52-3c1e-4a57-9b8e-2f4c7a1d9e30': 'Hamnen2026' }));");
+        site.Click(By.XPath("//main//a[normalize-space()='Företag']"));
+        site.WaitUntil(d => !d.Url.Contains("kundportal"));
+        site.Driver.Navigate().Back();
+        Assert.DoesNotContain("Undercentralerna i Hamnen", site.MainText("Fel lösenord"));
         Assert.Empty(site.ConsoleErrors());
     }
 }

@@ -228,10 +228,11 @@ namespace Galtenix.Web.Client.Services
 
         public void SetAuthHeaders(IEnumerable<string> headers)
         {
+            // The given values replace those set before, so a replaced login is no longer sent.
+            _httpClient.DefaultRequestHeaders.Remove("customerauth");
             foreach (string header in headers)
             {                                
-                // Adds each value once. A value already present is skipped, and existing values
-                // are never removed.
+                // Adds each value once. A value already present is skipped.
                 if (!_httpClient.DefaultRequestHeaders.Contains("customerauth") || !_httpClient.DefaultRequestHeaders.GetValues("customerauth").Any(x => x.Equals(header)))
                 {                    
                     _httpClient.DefaultRequestHeaders.Add("customerauth", header);                    
